@@ -1,0 +1,33 @@
+using Microsoft.Office.Tools;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Kalkuel.AddisonToKK.Models.Addison;
+
+namespace FenneFen.Forms
+{
+    public partial class Importe : UserControl
+    {
+        private void ShowAuswertung(object o, EventArgs i)
+        {
+            List<CustomTaskPane> paneList = Globals.ThisAddIn.CustomTaskPanes.Where(x => x.Visible && x.Title.StartsWith("Auswertung")).ToList();
+
+            if (paneList.Any())
+                paneList.ToList().ForEach(x => Globals.ThisAddIn.CustomTaskPanes.Remove(x));
+
+            CustomTaskPane pan = Globals.ThisAddIn.CustomTaskPanes.Add(new LogView(_importReturn), "Auswertung", Parent);
+            pan.Visible = true;
+            pan.DockPosition = Microsoft.Office.Core.MsoCTPDockPosition.msoCTPDockPositionTop;
+            pan.Height = 200;
+        }
+
+        private class SaveOptions
+        {
+            public string Name { get; set; } = string.Empty;
+            public string Wert { get; set; } = string.Empty;
+            public string Typ { get; set; } = string.Empty;
+        }
+    }
+}

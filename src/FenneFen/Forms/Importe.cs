@@ -1,0 +1,294 @@
+using Ralvitix.ModelsCS.Enumerations;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using FenneFen.Properties;
+
+namespace FenneFen.Forms
+{
+    public partial class Importe : UserControl
+    {
+        #region Methoden
+
+        private int InnerGetSpaltenNummer(string spaltenbuchstabe)
+        {
+            int i = 1;
+            foreach (string buchstabe in Ralvitix.LogikCS.Tools.Strings.Alphabet)
+            {
+                if (buchstabe == spaltenbuchstabe.ToUpper())
+                {
+                    return i;
+                }
+                i++;
+            }
+            return 0;
+        }
+
+        #endregion
+
+        #region Events
+
+        private void btnExtraSpalten_Click(object sender, EventArgs e)
+        {
+            if (pnlExtraSpalten.Height == 1)
+            {
+                pnlExtraSpalten.Height = 208;
+                btnExtraSpalten.Image = Resources.pfeil_hoch_16x16;
+            }
+            else
+            {
+                pnlExtraSpalten.Height = 1;
+                btnExtraSpalten.Image = Resources.pfeil_runter_16x16;
+            }
+            _extraSpaltenBenutzung = pnlExtraSpalten.Height == 208;
+        }
+
+        private void btnGo_Click(object sender, EventArgs e)
+        {
+            _importReturn = null;
+            llbAddisonLog.Enabled = false;
+
+            if (_buchungsstapel.AddisonDatensaetze.Count == 0)
+            {
+                MessageBox.Show("Der Daten-Check wurde noch nicht ausgeführt.\nBreche den Importvorgang ab.", "Keine Daten für den Import vorhanden", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                InnerLog($"Keine Daten von {Environment.UserName} fuer den Import uebergeben. Daten-Check fehlt offenbar.", FehlerArten.Warnung);
+                return;
+            }
+
+            Globals.ThisAddIn.SetWaitCursor("Starte Import");
+
+            try
+            {
+                Ralvitix.LogikCS.RalvitixApi.Statistik statistikEintrag = new Ralvitix.LogikCS.RalvitixApi.Statistik(Globals.ThisAddIn.LoginDaten);
+                Ralvitix.AddisonToKK.Finanzbuchhaltung fibu = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin,
+                    Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+
+                var tempPfad = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Globals.ThisAddIn.Application.Name);
+                Ralvitix.LogikCS.Tools.OrdnerUndDateien.VerzeichnisLoeschen(tempPfad);
+                Ralvitix.LogikCS.Tools.OrdnerUndDateien.VerzeichnisAnlegen(tempPfad);
+
+                _buchungsstapel.TempPfad = tempPfad;
+                _importReturn = fibu.ImportFibu(_buchungsstapel);
+                fibu.Dispose();
+
+                InnerLog($"{_importReturn.LogMeldungen}", FehlerArten.Meldung);
+                foreach (var logZeile in _importReturn.LogMeldungen.ToString().Split(new[] { Environment.NewLine, "\n" }, StringSplitOptions.None))
+                {
+                    InnerLog($"    - {logZeile}", FehlerArten.Meldung);
+                }
+                if (_importReturn.ImportRueckMeldungen.Any())
+                {
+                    foreach (Ralvitix.AddisonToKK.Models.Addison.ImportRueckmeldung meldung in _importReturn.ImportRueckMeldungen)
+                    {
+                        InnerLog($"    - Addison, Zeile: {meldung.Zeilennummer}, Text: {meldung.Rueckmeldung}, Art: {meldung.Art}", FehlerArten.Meldung);
+                    }
+
+                    this.llbAddisonLog.Click += new EventHandler(llbAddisonLog_Click);
+                    this.llbAddisonLog.Visible = true;
+                }
+                InnerLog($"    Zaehler Zeilen: {_importReturn.ZaehlerZeilen}, Zaehler Buchungen: {_importReturn.ZaehlerBuchungen}", FehlerArten.Meldung);
+                statistikEintrag.SetStatistikZaehlerAsync(new Ralvitix.ModelsCS.GlobalRalvitixApi.Zaehler()
+                {
+                    AnzahlBelege = 0,
+                    AnzahlImporte = _importReturn.ZaehlerBuchungen,
+                    FirmenId = Globals.ThisAddIn.Firma.Id,
+                    FirmenKundenName = Globals.ThisAddIn.Firma.Name,
+                    FirmenKundenNummer = Globals.ThisAddIn.Firma.FirmenNummer,
+                    Parser = $"Excel-AddIn fuer {Environment.UserDomainName}\\{Environment.UserName}",
+                    Quelle = $"{Globals.ThisAddIn.Application.Name} {Globals.ThisAddIn.Application.ActiveWorkbook.Name}",
+                    ZaehlerThemenId = LizenzServerZaehlThema.AddisonToKK
+                });
+
+                this.lblSaetzeAnzahlNachLesen.Text = string.Empty;
+
+                this.lblImportFertig.Text = $"Es wurden {_importReturn.ZaehlerBuchungen} Buchungen importiert.{Environment.NewLine}Bitte jetzt in Addison prüfen.";
+                this.lblImportFertig.Visible = true;
+
+                this.llbAddisonLog.Enabled = true;
+                _buchungsstapel = null;
+                btnGo.Enabled = false;
+                Globals.ThisAddIn.SetDefaultCursor($"Import beendet ({_importReturn.ZaehlerBuchungen}).");
+            }
+            catch (Exception ex)
+            {
+                InnerLog($"Fehler im Import ({System.Reflection.MethodBase.GetCurrentMethod().Name}) {ex.Message} {ex.InnerException?.Message}\n{ex.StackTrace}", FehlerArten.Fehler);
+                MessageBox.Show($"Beim Import ist ein Fehler aufgetreten: {ex.Message}\nBitte npocheinmal starten.", "Fehler beim Import", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private void txtSollUndHabenSpalte_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (!string.IsNullOrEmpty(this.txtSollSpalte.GetText()) && !string.IsNullOrEmpty(this.txtHabenSpalte.GetText()))
+            {
+                radioKontenSpalten.Checked = true;
+            }
+        }
+
+        private void InnerCreateContextMenue()
+        {
+            ContextMenuStrip cms = new ContextMenuStrip();
+
+            ToolStripMenuItem speichern = new ToolStripMenuItem()
+            {
+                Text = "Auswahl speichern",
+                Image = Resources.pfeilNachUnten_64x64,
+                ImageScaling = ToolStripItemImageScaling.SizeToFit
+            };
+            speichern.Click += (object o, EventArgs i) =>
+            {
+                Properties.Settings.Default.DefaultImporteKonten = Newtonsoft.Json.JsonConvert.SerializeObject(InnerGetControlsWerte());
+                Properties.Settings.Default.Save();
+                Properties.Settings.Default.Reload();
+            };
+            cms.Items.Add(speichern);
+
+            ToolStripMenuItem laden = new ToolStripMenuItem()
+            {
+                Text = "Gespeicherte Auswahl laden",
+                Image = Resources.pfeilNachOben_64x64,
+                ImageScaling = ToolStripItemImageScaling.SizeToFit
+            };
+            laden.Click += (object o, EventArgs i) =>
+            {
+                if (Properties.Settings.Default.DefaultImporteKonten.Length > 0)
+                {
+                    var options = Newtonsoft.Json.JsonConvert.DeserializeObject<List<SaveOptions>>(Properties.Settings.Default.DefaultImporteKonten);
+                    if (options.Any())
+                    {
+                        InnerSetControlsWerte(options);
+                    }
+                }
+            };
+            cms.Items.Add(laden);
+
+            ToolStripMenuItem zuruecksetzen = new ToolStripMenuItem()
+            {
+                Text = "Auswahl zurücksetzen",
+                Image = Resources.radiergummi_64x64
+            };
+            zuruecksetzen.Click += (object o, EventArgs i) =>
+            {
+                grpKontenEinstellungen.Controls.OfType<TextBox>().ToList().ForEach(t => { t.Text = string.Empty; });
+                grpKontenEinstellungen.Controls.OfType<Ralvitix.FormControlsCS.Ralvitix.TextboxMitPflichtStern>().ToList().ForEach(x => { x.SetText(string.Empty); });
+                chkBetraegeNegieren.Checked = false;
+                radioKontenFest.Checked = true;
+                grpPflichtSpalten.Controls.OfType<TextBox>().ToList().ForEach(t => { t.Text = string.Empty; });
+                grpPflichtSpalten.Controls.OfType<Ralvitix.FormControlsCS.Ralvitix.TextboxMitPflichtStern>().ToList().ForEach(x => { x.SetText(string.Empty); });
+                pnlExtraSpalten.Controls.OfType<TextBox>().ToList().ForEach(t => { t.Text = string.Empty; });
+                pnlExtraSpalten.Controls.OfType<Ralvitix.FormControlsCS.Ralvitix.TextboxMitPflichtStern>().ToList().ForEach(x => { x.SetText(string.Empty); });
+            };
+            cms.Items.Add(zuruecksetzen);
+
+            this.ContextMenuStrip = cms;
+        }
+
+        #endregion
+
+        #region Hilfsfunktionen
+
+        void InnerLog(string text, FehlerArten thema = FehlerArten.Meldung)
+        {
+            Globals.ThisAddIn.Logging(text, thema);
+        }
+
+        private void InnerSetControlsWerte(List<SaveOptions> options, Control c = null)
+        {
+            if (c == null)
+            {
+                c = this;
+            }
+
+            foreach (Control control in c.Controls)
+            {
+                if (options.SingleOrDefault(x => x.Name == control.Name) != null)
+                {
+                    switch (control.GetType().Name.ToLower())
+                    {
+                        case "textbox":
+                            ((TextBox)control).Text = options.SingleOrDefault(x => x.Name == control.Name).Wert;
+                            break;
+                        case "checkbox":
+                            ((CheckBox)control).Checked = bool.Parse(options.SingleOrDefault(x => x.Name == control.Name).Wert);
+                            break;
+                        case "radiobutton":
+                            ((RadioButton)control).Checked = bool.Parse(options.SingleOrDefault(x => x.Name == control.Name).Wert);
+                            break;
+                        default:
+                            break;
+                    }
+                }
+                if (control.HasChildren)
+                {
+                    InnerSetControlsWerte(options, control);
+                }
+            }
+        }
+
+        List<SaveOptions> InnerGetControlsWerte(Control c = null, List<SaveOptions> ret = null)
+        {
+            if (c == null)
+            {
+                c = this;
+            }
+            var options = ret ?? new List<SaveOptions>();
+            foreach (Control control in c.Controls)
+            {
+                if (control.GetType() == typeof(TextBox))
+                {
+                    options.Add(new SaveOptions
+                    {
+                        Name = control.Name,
+                        Wert = control.Text,
+                        Typ = control.GetType().Name
+                    });
+                }
+                if (control.GetType() == typeof(CheckBox))
+                {
+                    CheckBox chk = (CheckBox)control;
+                    options.Add(new SaveOptions
+                    {
+                        Name = control.Name,
+                        Wert = chk.Checked.ToString(),
+                        Typ = control.GetType().Name
+                    });
+                }
+                if (control.GetType() == typeof(RadioButton))
+                {
+                    RadioButton chk = (RadioButton)control;
+                    options.Add(new SaveOptions
+                    {
+                        Name = control.Name,
+                        Wert = chk.Checked.ToString(),
+                        Typ = control.GetType().Name
+                    });
+                }
+                if (control.HasChildren)
+                {
+                    InnerGetControlsWerte(control, options);
+                }
+            }
+            return options;
+        }
+        #endregion
+
+        private void txtMandantUmsatzsteuerId_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        #region Ur-Konstruktor
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+
+    }
+}

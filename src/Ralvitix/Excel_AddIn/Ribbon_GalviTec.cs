@@ -1,0 +1,342 @@
+using Ralvitix.ModelsCS.DataTransferModels;
+using Ralvitix.ModelsCS.Enumerations;
+using Ralvitix.ModelsCS.GlobalRalvitixApi;
+using Microsoft.Office.Core;
+using Microsoft.Office.Tools.Excel;
+using Microsoft.Office.Tools.Ribbon;
+using Newtonsoft.Json;
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FenneFen.Forms;
+using Ralvitix.FormControlsCS;
+using System.Windows;
+using Ralvitix.CommonCsName;
+using System.Collections.Generic;
+using Word = Microsoft.Office.Interop.Word;
+using Task = System.Threading.Tasks.Task;
+using System.Configuration;
+using Newtonsoft.Json.Linq;
+using Ralvitix.CommonCS;
+using static Ralvitix.CommonCsName.CommonBausteine;
+
+
+namespace FenneFen
+{
+    public partial class RibbonGalviTec : RibbonBase
+    {
+        private const string SuSaHinweisAutor = "SuSa-Kontrolle";
+
+        private const string SuSaPortalStandardUrl = "https://susa-kontrolle.portal.example";
+
+        public RibbonGalviTec()
+            : base(Globals.Factory.GetRibbonFactory())
+        {
+            InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private static void SuSaAbbruchMelden(string text)
+        {
+            Globals.ThisAddIn.SetDefaultCursor("SuSa-Prüfung abgebrochen.");
+            System.Windows.Forms.MessageBox.Show(text, "SuSa-Prüfung nicht möglich", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        private static void SuSaHinweisMelden(string text)
+        {
+            System.Windows.Forms.MessageBox.Show(text, SuSaHinweisAutor, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private System.Collections.Generic.Dictionary<string, string> SammleEigeneNotizen(string pfad)
+        {
+            var notizen = new System.Collections.Generic.Dictionary<string, string>();
+            try
+            {
+                Microsoft.Office.Interop.Excel.Workbook mappe = null;
+                foreach (Microsoft.Office.Interop.Excel.Workbook geoeffnet in Globals.ThisAddIn.Application.Workbooks)
+                {
+                    if (string.Equals(geoeffnet.FullName, pfad, System.StringComparison.OrdinalIgnoreCase))
+                    {
+                        mappe = geoeffnet;
+                        break;
+                    }
+                }
+
+                if (mappe != null)
+                {
+                    LiesNotizen(mappe, notizen);
+                    mappe.Close(false);
+                    return notizen;
+                }
+
+                if (!File.Exists(pfad))
+                {
+                    return notizen;
+                }
+
+                var vorhandene = Globals.ThisAddIn.Application.Workbooks.Open(
+                    pfad, UpdateLinks: false, ReadOnly: true);
+                try
+                {
+                    LiesNotizen(vorhandene, notizen);
+                }
+                finally
+                {
+                    vorhandene.Close(false);
+                }
+            }
+            catch (System.Exception ex)
+            {
+                InnerLog(
+                    $"SuSa-Prüfung: Die eigenen Notizen der vorherigen Auswertung konnten nicht gelesen werden ({ex.Message}). " +
+                    "Die Prüfung läuft weiter, die Notizen fehlen im neuen Blatt.",
+                    FehlerArten.HinweiseAnwender);
+            }
+
+            return notizen;
+        }
+
+        private int TrageNotizenEin(Microsoft.Office.Interop.Excel.Workbook mappe, System.Collections.Generic.Dictionary<string, string> notizen)
+        {
+            if (notizen == null || notizen.Count == 0 || mappe.Worksheets.Count == 0)
+            {
+                return 0;
+            }
+
+            var uebernommen = 0;
+            try
+            {
+                var blatt = mappe.Worksheets[1] as Microsoft.Office.Interop.Excel.Worksheet;
+                if (blatt == null)
+                {
+                    return 0;
+                }
+
+                foreach (var eintrag in notizen)
+                {
+                    Microsoft.Office.Interop.Excel.Range zelle = blatt.Range[eintrag.Key];
+                    if (zelle == null)
+                    {
+                        continue;
+                    }
+
+                    if (zelle.Comment == null)
+                    {
+                        zelle.AddComment(eintrag.Value);
+                    }
+                    else
+                    {
+                        var vorhanden = zelle.Comment.Text();
+                        if (vorhanden != null && vorhanden.IndexOf(eintrag.Value, System.StringComparison.Ordinal) >= 0)
+                        {
+                            continue;
+                        }
+
+                        zelle.Comment.Text(vorhanden + "\n\n" + eintrag.Value);
+                    }
+
+                    uebernommen++;
+                }
+            }
+            catch (System.Exception ex)
+            {
+                InnerLog(
+                    "SuSa-Prüfung: Eigene Notizen konnten nicht vollständig übernommen " +
+                    $"werden ({ex.Message}). Übernommen: {uebernommen} von {notizen.Count}.",
+                    FehlerArten.HinweiseAnwender);
+            }
+
+            return uebernommen;
+        }
+
+        private bool OeffneImBrowser(System.Guid prueflaufId)
+        {
+            try
+            {
+                var basis = ConfigurationManager.AppSettings["SuSaPortalBaseUrl"];
+                if (string.IsNullOrWhiteSpace(basis))
+                {
+                    basis = SuSaPortalStandardUrl;
+                }
+
+                var adresse = $"{basis.TrimEnd('/')}/ergebnis/{prueflaufId}";
+
+                var progId = LiesStandardBrowserKennung();
+                if (!IstBekanntDarstellungsunfaehig(progId))
+                {
+                    System.Diagnostics.Process.Start(adresse);
+                    return true;
+                }
+
+                InnerLog(
+                    $"SuSa-Prüfung: Standardbrowser ist \"{progId ?? "nicht ermittelbar"}\" und stellt die Anzeige " +
+                    "nicht dar — es wird ein anderer Browser gesucht.",
+                    FehlerArten.CustomMessageInfo);
+
+                foreach (var kandidat in FindeDarstellungsfaehigeBrowser())
+                {
+                    try
+                    {
+                        System.Diagnostics.Process.Start(kandidat, "\"" + adresse + "\"");
+                        return true;
+                    }
+                    catch (System.Exception ex)
+                    {
+                        InnerLog(
+                            $"SuSa-Prüfung: {kandidat} ließ sich nicht starten ({ex.Message}) — nächster Kandidat.",
+                            FehlerArten.HinweiseAnwender);
+                    }
+                }
+
+                InnerLog(
+                    "SuSa-Prüfung: Kein darstellungsfähiger Browser startbar — die Anzeige geht an den " +
+                    "Standardbrowser und bleibt dort voraussichtlich weiß; die Auswertung wird deshalb " +
+                    "zusätzlich in Excel geöffnet.",
+                    FehlerArten.HinweiseAnwender);
+                System.Diagnostics.Process.Start(adresse);
+                return false;
+            }
+            catch (System.Exception ex)
+            {
+                InnerLog(
+                    $"SuSa-Prüfung: Browser konnte nicht geöffnet werden ({ex.Message}). " +
+                    "Die Auswertung wird stattdessen in Excel geöffnet.",
+                    FehlerArten.CustomMessageObligatory);
+                SuSaHinweisMelden(
+                    "Die Auswertung ist fertig, der Browser ließ sich aber nicht öffnen.\n\n" +
+                    "Sie wird stattdessen hier in Excel geöffnet.");
+                return false;
+            }
+        }
+
+        private System.Collections.Generic.IEnumerable<string> FindeDarstellungsfaehigeBrowser()
+        {
+            var kandidaten = new[] { "msedge.exe", "chrome.exe", "firefox.exe" };
+            foreach (var exe in kandidaten)
+            {
+                var pfad = LiesAppPath(Microsoft.Win32.RegistryHive.CurrentUser, Microsoft.Win32.RegistryView.Default, exe)
+                           ?? LiesAppPath(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64, exe)
+                           ?? LiesAppPath(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32, exe);
+                if (!string.IsNullOrEmpty(pfad))
+                {
+                    yield return pfad;
+                }
+            }
+        }
+
+        private string LiesStandardBrowserKennung()
+        {
+            try
+            {
+                using (var schluessel = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(
+                    @"SOFTWARE\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice"))
+                {
+                    return schluessel?.GetValue("ProgId") as string;
+                }
+            }
+            catch (System.Exception ex)
+            {
+                InnerLog($"SuSa-Prüfung: Standardbrowser nicht ermittelbar ({ex.Message}).", FehlerArten.HinweiseAnwender);
+                return null;
+            }
+        }
+
+        private static bool IstBekanntDarstellungsunfaehig(string progId)
+        {
+            if (string.IsNullOrWhiteSpace(progId))
+            {
+                return true;
+            }
+
+            return progId.StartsWith("IE.", System.StringComparison.OrdinalIgnoreCase);
+        }
+
+        private string LiesAppPath(Microsoft.Win32.RegistryHive struktur, Microsoft.Win32.RegistryView sicht, string exe)
+        {
+            try
+            {
+                using (var basis = Microsoft.Win32.RegistryKey.OpenBaseKey(struktur, sicht))
+                using (var schluessel = basis.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\" + exe))
+                {
+                    if (schluessel == null)
+                    {
+                        return null;
+                    }
+
+                    var pfad = schluessel.GetValue(null) as string;
+                    if (string.IsNullOrWhiteSpace(pfad))
+                    {
+                        return null;
+                    }
+
+                    pfad = pfad.Trim().Trim('"');
+                    return File.Exists(pfad) ? pfad : null;
+                }
+            }
+            catch (System.Exception ex)
+            {
+                InnerLog(
+                    $"SuSa-Prüfung: Registry-Eintrag für {exe} ({struktur}/{sicht}) nicht " +
+                    $"lesbar ({ex.Message}).",
+                    FehlerArten.HinweiseAnwender);
+                return null;
+            }
+        }
+
+        private void InnerLog(string text, FehlerArten thema = FehlerArten.CustomMessageInfo)
+        {
+            Globals.ThisAddIn.Logging(text, thema);
+        }
+
+        private void btnStundenabrechnung_Click(object sender, RibbonControlEventArgs e)
+        {
+            Microsoft.Office.Tools.CustomTaskPane taskPane = null;
+
+            try
+            {
+                if ((from x in (from x in Globals.ThisAddIn.CustomTaskPanes.ToList() where x.Title.StartsWith("Stundenzettel") select x).ToList() select x)
+                    .Count() > 0)
+                {
+                    taskPane = (from x in Globals.ThisAddIn.CustomTaskPanes.ToList() where x.Title.StartsWith("Stundenzettel") select x).ToList().SingleOrDefault();
+                }
+                else
+                {
+
+                    var pane = new FenneFen.Forms.Stundenabrechnung((FirmenKundenApiReturn)lblKunde.Tag);
+                    taskPane = Globals.ThisAddIn.CustomTaskPanes.Add(pane, "Stundenzettel erstellen", this.Parent);
+                    taskPane.DockPosition = Microsoft.Office.Core.MsoCTPDockPosition.msoCTPDockPositionTop;
+                    taskPane.DockPositionRestrict = Microsoft.Office.Core.MsoCTPDockPositionRestrict.msoCTPDockPositionRestrictNoChange;
+
+                }
+
+                taskPane.Height = 350;
+                taskPane.Visible = true;
+
+            }
+            catch (ObjectDisposedException ode)
+            {
+                Globals.ThisAddIn.Logging("Fehler im If bei Registrierung und Pruefung auf UserControl: " + ode.Message, FehlerArten.HinweiseAnwender);
+                var pane = new FenneFen.Forms.Stundenabrechnung((FirmenKundenApiReturn)lblKunde.Tag);
+                taskPane = Globals.ThisAddIn.CustomTaskPanes.Add(pane, "Stundenzettel erstellen", this.Parent);
+                taskPane.DockPosition = Microsoft.Office.Core.MsoCTPDockPosition.msoCTPDockPositionTop;
+                taskPane.DockPositionRestrict = Microsoft.Office.Core.MsoCTPDockPositionRestrict.msoCTPDockPositionRestrictNoChange;
+                taskPane.Height = 78;
+                taskPane.Visible = true;
+            }
+            catch (Exception eg)
+            { }
+
+        }
+
+
+    }
+}
