@@ -4,17 +4,11 @@ using Microsoft.Office.Tools;
 using System;
 using System.Collections.Generic;
 
-using FenneFen.UCs;
 using Microsoft.Office.Tools.Ribbon;
 using System.Drawing;
-using Kalkuel.AddisonToKK.ScriptEvents;
-using Kalkuel.ModelsCS.GlobalKalkuelApi;
-using Kalkuel.AddisonToKK.Controllers;
-using Kalkuel.AddisonToKK.Helpers;
-using Kalkuel.AddisonToKK.Models.Addison;
-using Kalkuel.AddisonToKK.Controllers.Dialogs;
-using Kalkuel.AddisonToKK.Models;
-using Kalkuel.AddisonToKK.Controllers.Exporter;
+using Ralvitix.ModelsCS.GlobalRalvitixApi;
+using Ralvitix.AddisonToKK.Models.Addison;
+using Ralvitix.AddisonToKK.Models;
 
 namespace FenneFen
 {

@@ -214,12 +214,76 @@ namespace FenneFen
         {
             lblStartEnde.Visible = true;
             lblStartEnde.Label = $"{start:dd.MM.yyyy} - {ende:dd.MM.yyyy}"; ;
+            lblStartEnde.Tag = new KeyValuePair<DateTime, DateTime>(start, ende);
             btnKontenAusgeben.Enabled = true;
 
             CustomTaskPane task = Globals.ThisAddIn.CustomTaskPanes.ToList().SingleOrDefault(x => x.Visible && x.Title.StartsWith("Datum Start/Ende"));
             if (task != null)
             {
                 Globals.ThisAddIn.CustomTaskPanes.Remove(task);
+            }
+        }
+
+        // Kontenblätter: Buchungen des Kontos (ohne Eingabe: aller Konten) im gewählten Zeitraum (sonst im Wirtschaftsjahr)
+        private void btnKontenAusgeben_Click(object sender, RibbonControlEventArgs e)
+        {
+            Globals.ThisAddIn.SetWaitCursor("Suche die Buchungen der Konten");
+            FirmenKundenApiReturn kunde = lblKunde.Tag as FirmenKundenApiReturn;
+            var zeitraum = lblStartEnde.Visible && lblStartEnde.Tag != null
+                ? (KeyValuePair<DateTime, DateTime>)lblStartEnde.Tag
+                : (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
+            int? konto = int.TryParse(txtKontoNummer.Text, out int nr) ? nr : (int?)null;
+
+            try
+            {
+                var fibu = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+                var buchungen = fibu.GetKontoBuchungen(int.Parse(kunde.KundenNummer), konto, zeitraum.Key, zeitraum.Value);
+                fibu.Dispose();
+                if (!buchungen.Any())
+                {
+                    Globals.ThisAddIn.SetDefaultCursor("Keine Buchungen");
+                    return;
+                }
+
+                var sheet = Globals.ThisAddIn.Application.ActiveSheet;
+                sheet.Rows.Clear();
+                string[] ueberschriften = { "Konto", "Datum", "Beleg", "Buchungstext", "Gegenkonto", "Soll", "Haben" };
+                for (int i = 0; i < ueberschriften.Length; i++)
+                {
+                    sheet.Cells[1, i + 1].Value = ueberschriften[i];
+                }
+                sheet.Range["A1", "G1"].Font.Bold = true;
+
+                int zeile = 2;
+                foreach (var kontoBuchungen in buchungen.GroupBy(b => b.Konto))
+                {
+                    sheet.Cells[zeile, 1].Value = $"{kontoBuchungen.Key} {kontoBuchungen.First().Kontobezeichnung}";
+                    sheet.Cells[zeile, 1].Font.Bold = true;
+                    zeile++;
+                    foreach (var buchung in kontoBuchungen.OrderBy(b => b.Datum))
+                    {
+                        sheet.Cells[zeile, 1].Value = buchung.Konto;
+                        sheet.Cells[zeile, 2].Value = buchung.Datum;
+                        sheet.Cells[zeile, 3].Value = buchung.Beleg;
+                        sheet.Cells[zeile, 4].Value = buchung.Buchungstext;
+                        sheet.Cells[zeile, 5].Value = buchung.Gegenkonto;
+                        sheet.Cells[zeile, 6].Value = buchung.Soll;
+                        sheet.Cells[zeile, 7].Value = buchung.Haben;
+                        zeile++;
+                    }
+                    decimal saldo = kontoBuchungen.Sum(b => b.Soll - b.Haben);
+                    sheet.Cells[zeile, 4].Value = $"Saldo {kontoBuchungen.Key}";
+                    sheet.Cells[zeile, saldo >= 0 ? 6 : 7].Value = Math.Abs(saldo);
+                    sheet.Range[$"A{zeile}", $"G{zeile}"].Font.Bold = true;
+                    zeile += 2;
+                }
+                sheet.Columns["A:G"].AutoFit();
+                Globals.ThisAddIn.SetDefaultCursor("Ausgabe beendet");
+            }
+            catch (Exception ex)
+            {
+                InnerLog("Fehler: " + ex.Message + " " + ex.InnerException?.Message + "\n" + ex.StackTrace, FehlerArten.Fehler);
+                Globals.ThisAddIn.SetDefaultCursor("Fehler beim Zugriff auf die Konten.");
             }
         }
     }

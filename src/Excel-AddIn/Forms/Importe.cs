@@ -1,23 +1,19 @@
-using Kalkuel.ModelsCS;
+using GlobalRalvitixApi = Ralvitix.ModelsCS.GlobalRalvitixApi;
 using Newtonsoft.Json.Linq;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.Eventing.Reader;
 using System.Windows.Forms;
-using FenneFen.Assets;
-using Kalkuel.AddisonToKK.Models.Import;
-using Kalkuel.AddisonToKK.Models.Addison;
+using Ralvitix.AddisonToKK.Models.Addison;
 
 using static Newtonsoft.Json.JsonConvert;
-using Kalkuel.AddisonToKK.Classes.Addison;
-using Kalkuel.AddisonToKK.Classes.Import;
-using Kalkuel.FormControlsCS.Kalkuel;
+using Ralvitix.FormControlsCS.Ralvitix;
 
 namespace FenneFen.Forms
 {
     public partial class Importe : UserControl
     {
-        private GlobalKalkuelApi.FirmenKundenApiReturn _mandant;
+        private GlobalRalvitixApi.FirmenKundenApiReturn _mandant;
         private Buchungsstapel? _buchungsstapel;
         private ImportReturn _importReturn;
         private bool _extraSpaltenBenutzung;
@@ -86,7 +82,7 @@ namespace FenneFen.Forms
         private TextboxMitPflichtStern txtKost2;
         internal Label label21;
 
-        public Importe(GlobalKalkuelApi.FirmenKundenApiReturn mandant)
+        public Importe(GlobalRalvitixApi.FirmenKundenApiReturn mandant)
         {
             InitializeComponent();
 

@@ -1,9 +1,9 @@
-using Kalkuel.AddisonToKK;
-using Kalkuel.AddisonToKK.Models.Addison;
-using Kalkuel.LogikCS;
-using Kalkuel.ModelsCS;
-using Kalkuel.ModelsCS.Enumerations;
-using Kalkuel.ModelsCS.GlobalKalkuelApi;
+using Ralvitix.AddisonToKK;
+using Ralvitix.AddisonToKK.Models.Addison;
+using Ralvitix.LogikCS;
+using Ralvitix.ModelsCS;
+using Ralvitix.ModelsCS.Enumerations;
+using Ralvitix.ModelsCS.GlobalRalvitixApi;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Ribbon;
 using System;
@@ -17,7 +17,7 @@ namespace FenneFen
 {
     public partial class RibbonGalviTec : RibbonBase
     {
-        private Kalkuel.LogikCS.KalkuelApi.Hilfe _hApi;
+        private Ralvitix.LogikCS.RalvitixApi.Hilfe _hApi;
 
         // ── SuSa-Prüfung im Browser: Autorenkennung & Standard-URLs ─────────────
         private const string SuSaHinweisAutor = "SuSa-Kontrolle";
@@ -47,6 +47,18 @@ namespace FenneFen
         internal RibbonSeparator separator2;
         internal RibbonLabel lblLoginStatusLohn;
         internal RibbonGroup grpStundenabrechnung;
+        internal RibbonButton btnAppInfo;
+        internal RibbonButton btnLogin;
+        internal RibbonButton btnSelectKunde;
+        internal RibbonButton btnStapelnamenausgeben;
+        internal RibbonButton btnStapelAusgeben;
+        internal RibbonButton btnOpenImportDialog;
+        internal RibbonButton btnDateTime;
+        internal RibbonButton btnKontenAusgeben;
+        internal RibbonButton btnSuSaPruefung;
+        internal RibbonButton button1;
+        internal RibbonButton button2;
+        internal RibbonButton btnStundenabrechnung;
 
         public void SetMandant(FirmenKundenApiReturn kunde = null)
         {
@@ -117,7 +129,7 @@ namespace FenneFen
 
             try
             {
-                var fibu = new Kalkuel.LogikCS.KalkuelApi.FirmenKunden(Globals.ThisAddIn.LoginDaten);
+                var fibu = new Ralvitix.LogikCS.RalvitixApi.FirmenKunden(Globals.ThisAddIn.LoginDaten);
                 var apiObject = fibu.GetFirmenKundeStammdatenAsync(firmenId, kundenNummer).Result;
                 if (apiObject != null && apiObject.FirmenKundenStammdatenWirtschaftsjahre.Count > 0)
                 {
@@ -239,6 +251,16 @@ namespace FenneFen
                 btnStapelnamenausgeben.Enabled = true;
                 Globals.ThisAddIn.SetDefaultCursor("");
             }
+        }
+
+        /// <summary>Zeigt den Login-Status auf beiden Tabs und setzt den Mandanten-Bereich zurück.</summary>
+        public void Init()
+        {
+            var firma = Globals.ThisAddIn.Firma;
+            lblLoginStatus.Label = firma != null ? $"angemeldet:{Environment.NewLine}{firma.Name}" : "nicht angemeldet";
+            lblLoginStatusLohn.Label = lblLoginStatus.Label;
+            btnLogin.Visible = true;
+            SetMandant();
         }
 
         private void RibbonFibu_Load(object sender, RibbonUIEventArgs e)

@@ -1,18 +1,9 @@
-using Addison.KassenKonnektor;
 using Ralvitix.AddisonToKK;
 using Ralvitix.AddisonToKK.Models;
-using Ralvitix.AddisonToKK.Models.Konstanten;
-using Ralvitix.AddisonToKK.Models.Validierung;
 using Ralvitix.LogikCS;
-using Microsoft.VisualStudio.Tools.Applications.Runtime;
-using Microsoft.VisualStudio.Tools.Excel;
-using Microsoft.VisualStudio.Tools.Office.Excel;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using FenneFen.Class;
-using FenneFen.Models;
-using FenneFen.Helper;
 using Excel = Microsoft.Office.Interop.Excel;
 using Ralvitix.ModelsCS;
 using Ralvitix.FormControlsCS;
@@ -140,7 +131,7 @@ namespace FenneFen.Forms
             this.txtHabenFest.FriendlyMessageName = "TEXTBOXMITPFLICHTSTERN";
             this.txtHabenFest.Grossbuchstaben = true;
             this.txtHabenFest.Location = new System.Drawing.Point(172, 59);
-            this.txtHabenFest.MaximalAnzahlZeichen = 1;
+            this.txtHabenFest.MaximalAnzahlZeichen = 8;
             this.txtHabenFest.Name = "txtHabenFest";
             this.txtHabenFest.PasswortFeld = false;
             this.txtHabenFest.Pflichtfeld = true;
@@ -152,7 +143,7 @@ namespace FenneFen.Forms
             this.txtSollFest.FriendlyMessageName = "TEXTBOXMITPFLICHTSTERN";
             this.txtSollFest.Grossbuchstaben = true;
             this.txtSollFest.Location = new System.Drawing.Point(75, 59);
-            this.txtSollFest.MaximalAnzahlZeichen = 1;
+            this.txtSollFest.MaximalAnzahlZeichen = 8;
             this.txtSollFest.Name = "txtSollFest";
             this.txtSollFest.PasswortFeld = false;
             this.txtSollFest.Pflichtfeld = true;

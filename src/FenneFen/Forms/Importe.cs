@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using FenneFen.Properties;
+using Ralvitix.AddisonToKK.Models.Addison;
+using Ralvitix.FormControlsCS.Ralvitix;
 
 namespace FenneFen.Forms
 {
@@ -25,6 +27,18 @@ namespace FenneFen.Forms
             return 0;
         }
 
+        /// <summary>Der Wert der Zelle in der eingetragenen Spalte; extra Spalten nur, wenn ihr Bereich offen ist.</summary>
+        private string InnerGetZellenWert(dynamic blatt, int zeile, TextboxMitPflichtStern spalte)
+        {
+            int nummer = InnerGetSpaltenNummer(spalte.GetText());
+            if (nummer == 0 || (spalte.Parent == pnlExtraSpalten && !_extraSpaltenBenutzung))
+            {
+                return null;
+            }
+            string text = Convert.ToString(blatt.Cells[zeile, nummer].Value)?.Trim();
+            return string.IsNullOrEmpty(text) ? null : text;
+        }
+
         #endregion
 
         #region Events
@@ -42,6 +56,68 @@ namespace FenneFen.Forms
                 btnExtraSpalten.Image = Resources.pfeil_runter_16x16;
             }
             _extraSpaltenBenutzung = pnlExtraSpalten.Height == 208;
+        }
+
+        private void btnSpaltenPruefen_Click(object sender, EventArgs e)
+        {
+            btnGo.Enabled = false;
+            lblImportFertig.Visible = false;
+            lblSaetzeAnzahlNachLesen.Visible = true;
+
+            bool kontenFest = radioKontenFest.Checked;
+            var pflichtfelder = grpPflichtSpalten.Controls.OfType<TextboxMitPflichtStern>().Where(x => x.Pflichtfeld)
+                .Concat(kontenFest ? new[] { txtSollFest, txtHabenFest } : new[] { txtSollSpalte, txtHabenSpalte });
+            if (pflichtfelder.Any(x => string.IsNullOrWhiteSpace(x.GetText())))
+            {
+                lblSaetzeAnzahlNachLesen.Text = "Bitte alle Pflichtfelder (*) ausfüllen. Es wurde nichts gelesen.";
+                return;
+            }
+
+            Globals.ThisAddIn.SetWaitCursor("Lese die Zeilen der Tabelle");
+            var blatt = Globals.ThisAddIn.Application.ActiveSheet;
+            _buchungsstapel = new Buchungsstapel
+            {
+                KundenNummer = int.Parse(_mandant.KundenNummer),
+                Name = $"CL, {DateTime.Now:dd.MM.yyyy}, {Environment.UserName}, {Globals.ThisAddIn.Application.ActiveWorkbook.Name}"
+            };
+
+            // Zeile 1 enthält die Überschriften, gelesen wird bis zur ersten Zeile ohne Datum und Betrag
+            for (int zeile = 2; InnerGetZellenWert(blatt, zeile, txtDatum) != null || InnerGetZellenWert(blatt, zeile, txtBetrag) != null; zeile++)
+            {
+                var satz = new Buchungssatz
+                {
+                    Beleg1 = InnerGetZellenWert(blatt, zeile, txtBeleg1),
+                    Beleg2 = InnerGetZellenWert(blatt, zeile, txtBeleg2),
+                    Buchungstext = InnerGetZellenWert(blatt, zeile, txtBuchungstext),
+                    Konto = kontenFest ? txtSollFest.GetText() : InnerGetZellenWert(blatt, zeile, txtSollSpalte),
+                    Gegenkonto = kontenFest ? txtHabenFest.GetText() : InnerGetZellenWert(blatt, zeile, txtHabenSpalte),
+                    UnterkontoSoll = kontenFest ? txtSollFestUnterkonto.Text : InnerGetZellenWert(blatt, zeile, txtUnterkontoSoll),
+                    UnterkontoHaben = kontenFest ? txtHabenFestUnterkonto.Text : InnerGetZellenWert(blatt, zeile, txtUnterkontoHaben),
+                    Versenderland = InnerGetZellenWert(blatt, zeile, txtVersenderland),
+                    Empfaengerland = InnerGetZellenWert(blatt, zeile, txtEmpfaengerland),
+                    Steuerschluessel = InnerGetZellenWert(blatt, zeile, txtSteuerschluessel),
+                    Umsatzsteuer = InnerGetZellenWert(blatt, zeile, txtUmsatzsteuer),
+                    Beleglink = InnerGetZellenWert(blatt, zeile, txtBeleglink),
+                    Kost1 = InnerGetZellenWert(blatt, zeile, txtKost1),
+                    Kost2 = InnerGetZellenWert(blatt, zeile, txtKost2),
+                    GKost1 = InnerGetZellenWert(blatt, zeile, txtGKost1),
+                    GKost2 = InnerGetZellenWert(blatt, zeile, txtGKost2),
+                    UmsatzsteuerId = _extraSpaltenBenutzung ? txtMandantUmsatzsteuerId.Text : null,
+                    IsEingabe = true
+                };
+                bool datumOk = DateTime.TryParse(InnerGetZellenWert(blatt, zeile, txtDatum), out DateTime datum);
+                bool betragOk = decimal.TryParse(InnerGetZellenWert(blatt, zeile, txtBetrag), out decimal betrag);
+                satz.Datum = datum;
+                satz.Betrag = chkBetraegeNegieren.Checked ? -betrag : betrag;
+                satz.IsValidPos = datumOk && betragOk && betrag != 0 && int.TryParse(satz.Konto, out _) && int.TryParse(satz.Gegenkonto, out _);
+                _buchungsstapel.AddisonDatensaetze.Add(satz);
+            }
+
+            int anzahl = _buchungsstapel.AddisonDatensaetze.Count;
+            int fehlerhaft = _buchungsstapel.AddisonDatensaetze.Count(x => !x.IsValidPos);
+            lblSaetzeAnzahlNachLesen.Text = $"{anzahl} Zeilen gelesen, davon {fehlerhaft} fehlerhaft.";
+            btnGo.Enabled = anzahl > fehlerhaft;
+            Globals.ThisAddIn.SetDefaultCursor("Daten-Check beendet.");
         }
 
         private void btnGo_Click(object sender, EventArgs e)
@@ -84,7 +160,7 @@ namespace FenneFen.Forms
                         InnerLog($"    - Addison, Zeile: {meldung.Zeilennummer}, Text: {meldung.Rueckmeldung}, Art: {meldung.Art}", FehlerArten.Meldung);
                     }
 
-                    this.llbAddisonLog.Click += new EventHandler(llbAddisonLog_Click);
+                    this.llbAddisonLog.Click += new EventHandler(ShowAuswertung);
                     this.llbAddisonLog.Visible = true;
                 }
                 InnerLog($"    Zaehler Zeilen: {_importReturn.ZaehlerZeilen}, Zaehler Buchungen: {_importReturn.ZaehlerBuchungen}", FehlerArten.Meldung);

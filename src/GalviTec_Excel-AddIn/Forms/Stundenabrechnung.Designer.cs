@@ -251,6 +251,7 @@ namespace FenneFen.Forms
             this.btnNeueLohnart.Size = new System.Drawing.Size(145, 23);
             this.btnNeueLohnart.TabIndex = 21;
             this.btnNeueLohnart.Text = "Neue Lohnart erstellen";
+            this.btnNeueLohnart.Click += new System.EventHandler(this.btnNeueLohnart_Click);
             this.btnNeueLohnart.UseVisualStyleBackColor = true;
             // 
             // btnVorlageErstellen

@@ -4,8 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Drawing = System.Drawing;
-using Kalkuel.LogikCS.KalkuelApi;
-using Kalkuel.ModelsCS.GlobalKalkuelApi;
+using Ralvitix.LogikCS.RalvitixApi;
+using Ralvitix.ModelsCS.GlobalRalvitixApi;
 
 namespace FenneFen.Forms
 {
@@ -46,6 +46,7 @@ namespace FenneFen.Forms
             InnerFillAlleLohnarten();
             InnerFillVorhandeneListen();
             InnerFillMonatUndJahr();
+            InnerFillLohnartEinheiten();
         }
 
         private void cmbLohnartenListen_SelectedIndexChanged(object sender, EventArgs e)
@@ -359,6 +360,65 @@ namespace FenneFen.Forms
 
         private void btnVorlageErstellen_Click(object sender, EventArgs e)
         {
+            var monat = new DateTime(int.Parse((string)cmbAbrechnungszeitraumJahr.SelectedItem), int.Parse((string)cmbAbrechnungszeitraumMonat.SelectedItem), 1);
+            List<Lohnart> lohnarten = flpLohnartenMandant.Controls.OfType<Panel>().Select(x => (Lohnart)x.Tag).ToList();
+
+            // Abbruch, wenn keine Lohnart im rechten Listview vorhanden ist
+            if (!lohnarten.Any())
+            {
+                return;
+            }
+
+            Globals.ThisAddIn.SetWaitCursor("Vorlage wird erstellt");
+
+            // Personal, das im Monat beschäftigt ist (Austritt vor dem Monat nur, wenn das Austrittsdatum nicht beachtet wird)
+            List<PersonalApiReturn> personal = _personalApi.GetPersonalAsync(_kunde.KundenNummer).Result
+                .Where(x => x.Eintrittsdatum < monat.AddMonths(1) && !(chkPersonalBeachteAustrittsdatum.Checked && x.Austrittsdatum < monat))
+                .OrderBy(x => x.Nachname).ToList();
+
+            var blatt = Globals.ThisAddIn.Application.ActiveSheet;
+            blatt.Rows.Clear();
+            var ueberschriften = new[] { "Personalnummer", "Name" }.Concat(lohnarten.Select(x => x.Name)).ToList();
+            for (int i = 0; i < ueberschriften.Count; i++)
+            {
+                blatt.Cells[1, i + 1].Value = ueberschriften[i];
+                blatt.Cells[1, i + 1].Font.Bold = true;
+            }
+            for (int i = 0; i < personal.Count; i++)
+            {
+                blatt.Cells[i + 2, 1].Value = personal[i].Personalnummer;
+                blatt.Cells[i + 2, 2].Value = $"{personal[i].Nachname}, {personal[i].Vorname}";
+            }
+            blatt.Columns["A:B"].AutoFit();
+
+            Globals.ThisAddIn.SetDefaultCursor($"Vorlage für {monat:MM/yyyy} erstellt ({personal.Count} Mitarbeiter).");
+        }
+
+        private void btnNeueLohnart_Click(object sender, EventArgs e)
+        {
+            // Abbruch, wenn kein Name oder keine Kontonummer eingegeben wurde
+            if (string.IsNullOrWhiteSpace(txtNeueLohnartName.Text) || !int.TryParse(txtNeueLohnartKonto.Text, out _))
+            {
+                txtNeueLohnartName.Focus();
+                return;
+            }
+
+            Lohnart _lohnart = new Lohnart
+            {
+                Name = txtNeueLohnartName.Text.Trim(),
+                Konto = txtNeueLohnartKonto.Text.Trim(),
+                Beschreibung = txtNeueLohnartBeschreibung.Text.Trim(),
+                LohnartEinheit = (LohnartEinheit)cmbNeueLohnartEinheiten.SelectedItem
+            };
+
+            // API-Call:
+            if (_lohnApi.CreateLohnartAsync(_lohnart).Result > 0)
+            {
+                txtNeueLohnartName.Clear();
+                txtNeueLohnartKonto.Clear();
+                txtNeueLohnartBeschreibung.Clear();
+                InnerFillAlleLohnarten();
+            }
         }
 
         #endregion
@@ -503,6 +563,12 @@ namespace FenneFen.Forms
                     }
                 }
             }
+        }
+
+        private void InnerFillLohnartEinheiten()
+        {
+            cmbNeueLohnartEinheiten.DataSource = _lohnApi.GetLohnartEinheitenAsync().Result;
+            cmbNeueLohnartEinheiten.DisplayMember = "Bezeichnung";
         }
 
         private void InnerFillMonatUndJahr()

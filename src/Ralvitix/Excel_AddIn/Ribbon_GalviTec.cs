@@ -1,4 +1,3 @@
-using Ralvitix.ModelsCS.DataTransferModels;
 using Ralvitix.ModelsCS.Enumerations;
 using Ralvitix.ModelsCS.GlobalRalvitixApi;
 using Microsoft.Office.Core;
@@ -12,24 +11,16 @@ using System.Windows.Forms;
 using FenneFen.Forms;
 using Ralvitix.FormControlsCS;
 using System.Windows;
-using Ralvitix.CommonCsName;
 using System.Collections.Generic;
-using Word = Microsoft.Office.Interop.Word;
 using Task = System.Threading.Tasks.Task;
 using System.Configuration;
 using Newtonsoft.Json.Linq;
-using Ralvitix.CommonCS;
-using static Ralvitix.CommonCsName.CommonBausteine;
 
 
 namespace FenneFen
 {
     public partial class RibbonGalviTec : RibbonBase
     {
-        private const string SuSaHinweisAutor = "SuSa-Kontrolle";
-
-        private const string SuSaPortalStandardUrl = "https://susa-kontrolle.portal.example";
-
         public RibbonGalviTec()
             : base(Globals.Factory.GetRibbonFactory())
         {
@@ -54,6 +45,74 @@ namespace FenneFen
         private static void SuSaHinweisMelden(string text)
         {
             System.Windows.Forms.MessageBox.Show(text, SuSaHinweisAutor, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        // SuSa aus Addison lesen, von der SuSa-Kontrolle prüfen lassen und im Browser oder in Excel öffnen
+        private void btnSuSaPruefung_Click(object sender, RibbonControlEventArgs e)
+        {
+            Globals.ThisAddIn.SetWaitCursor("SuSa wird gelesen und geprüft...");
+            var kunde = (FirmenKundenApiReturn)lblKunde.Tag;
+            var wirtschaftsjahr = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
+            JObject ergebnis;
+            try
+            {
+                var fibu = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+                var susa = fibu.GetSummenUndSaldenliste(int.Parse(kunde.KundenNummer), wirtschaftsjahr.Key, wirtschaftsjahr.Value);
+                fibu.Dispose();
+                if (!susa.Any())
+                {
+                    SuSaAbbruchMelden("Für diesen Mandanten und dieses Wirtschaftsjahr liegen in Addison keine SuSa-Daten vor.");
+                    return;
+                }
+
+                var basis = ConfigurationManager.AppSettings["SuSaPortalBaseUrl"];
+                if (string.IsNullOrWhiteSpace(basis))
+                {
+                    basis = SuSaPortalStandardUrl;
+                }
+                ergebnis = Ralvitix.LogikCS.Tools.Http.Senden<JObject>(basis, "POST", "pruefung",
+                    new { Mandant = kunde.KundenNummer, Wirtschaftsjahr = wirtschaftsjahr.Key, Zeilen = susa });
+            }
+            catch (Exception ex)
+            {
+                InnerLog($"SuSa-Prüfung: {ex.Message} {ex.InnerException?.Message}", FehlerArten.Fehler);
+                SuSaAbbruchMelden($"Die SuSa konnte nicht gelesen oder geprüft werden:\n{ex.Message}");
+                return;
+            }
+
+            if (chkSuSaImBrowser.Checked && OeffneImBrowser((Guid)ergebnis["Id"]))
+            {
+                Globals.ThisAddIn.SetDefaultCursor("SuSa-Prüfung im Browser geöffnet.");
+                return;
+            }
+
+            // je Mandant und Wirtschaftsjahr eine Datei; eigene Notizen der vorherigen Auswertung wandern mit
+            var pfad = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "FenneFen", "SuSa",
+                $"SuSa_{kunde.KundenNummer}_{wirtschaftsjahr.Key:yyyy-MM-dd}.xlsx");
+            Directory.CreateDirectory(Path.GetDirectoryName(pfad));
+            var notizen = SammleEigeneNotizen(pfad);
+            File.WriteAllBytes(pfad, Convert.FromBase64String((string)ergebnis["Datei"]));
+            var mappe = Globals.ThisAddIn.Application.Workbooks.Open(pfad);
+            var uebernommen = TrageNotizenEin(mappe, notizen);
+            mappe.Save();
+            Globals.ThisAddIn.SetDefaultCursor("SuSa-Prüfung beendet.");
+            if (notizen.Count > 0)
+            {
+                SuSaHinweisMelden($"{uebernommen} eigene Notiz(en) aus der vorherigen Auswertung übernommen.");
+            }
+        }
+
+        // eigene Notizen (nicht von der SuSa-Kontrolle) des ersten Blattes, nach Zelladresse
+        private void LiesNotizen(Microsoft.Office.Interop.Excel.Workbook mappe, System.Collections.Generic.Dictionary<string, string> notizen)
+        {
+            var blatt = (Microsoft.Office.Interop.Excel.Worksheet)mappe.Worksheets[1];
+            foreach (Microsoft.Office.Interop.Excel.Comment notiz in blatt.Comments)
+            {
+                if (notiz.Author != SuSaHinweisAutor)
+                {
+                    notizen[notiz.Parent.Address] = notiz.Text();
+                }
+            }
         }
 
         private System.Collections.Generic.Dictionary<string, string> SammleEigeneNotizen(string pfad)

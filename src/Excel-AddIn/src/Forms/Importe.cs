@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Kalkuel.AddisonToKK.Models.Addison;
+using Ralvitix.AddisonToKK.Models.Addison;
 
 namespace FenneFen.Forms
 {
