@@ -21,11 +21,9 @@ namespace ExcelStandIn
         public CustomTaskPaneCollection Aufgabenbereiche { get; private set; }
         public List<RibbonBase> Ribbons { get; private set; }
 
-        /// <summary>Lädt das Add-in mit seiner eigenen Konfigurationsdatei, startet es und lädt seine Ribbons.</summary>
+        /// <summary>Lädt das Add-in in die AppDomain, die seine Konfigurationsdatei hat, startet es und lädt seine Ribbons.</summary>
         public static Host Laden(string addInPfad)
         {
-            addInPfad = Path.GetFullPath(addInPfad);
-            AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", addInPfad + ".config");
             var factory = new Microsoft.Office.Tools.Excel.ApplicationFactory();
             var typ = Assembly.LoadFrom(addInPfad).GetTypes().First(t => typeof(AddInBase).IsAssignableFrom(t));
             var addIn = (AddInBase)Activator.CreateInstance(typ, factory, null);
@@ -39,8 +37,16 @@ namespace ExcelStandIn
         [STAThread]
         public static void Main(string[] args)
         {
+            var addInPfad = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FenneFen.dll"));
+            if (AppDomain.CurrentDomain.SetupInformation.ConfigurationFile != addInPfad + ".config")
+            {
+                // wie Excel: das Add-in läuft in einer eigenen AppDomain mit seiner Konfigurationsdatei
+                var setup = new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(addInPfad), ConfigurationFile = addInPfad + ".config" };
+                AppDomain.CreateDomain("AddIn", null, setup).ExecuteAssembly(Assembly.GetExecutingAssembly().Location, new[] { addInPfad });
+                return;
+            }
             Application.EnableVisualStyles();
-            var host = Laden(args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FenneFen.dll"));
+            var host = Laden(addInPfad);
             Application.Run(new HostFenster(host));
             host.AddIn.Beenden();
         }
@@ -52,7 +58,7 @@ namespace ExcelStandIn
         private readonly List<Action> _abgleich = new List<Action>();
         private readonly Dictionary<RibbonTab, TabPage> _seiten = new Dictionary<RibbonTab, TabPage>();
         private readonly Dictionary<CustomTaskPane, Panel> _bereiche = new Dictionary<CustomTaskPane, Panel>();
-        private readonly TabControl _ribbon = new TabControl { Dock = DockStyle.Top, Height = 150 };
+        private readonly TabControl _ribbon = new TabControl { Dock = DockStyle.Top, Height = 175 };
         private readonly DataGridView _blatt = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
         private readonly ToolStripStatusLabel _status = new ToolStripStatusLabel();
         private readonly Timer _takt = new Timer { Interval = 200 };
@@ -74,9 +80,9 @@ namespace ExcelStandIn
                 var gruppen = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
                 foreach (var gruppe in tab.Groups)
                 {
-                    var feld = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Dock = DockStyle.Fill };
+                    var feld = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, MaximumSize = new Size(0, 125), Location = new Point(3, 16) };
                     gruppe.Items.Select(Erzeugen).Where(c => c != null).ToList().ForEach(c => feld.Controls.Add(c));
-                    var rahmen = new GroupBox { Text = gruppe.Label, AutoSize = true, Height = 120 };
+                    var rahmen = new GroupBox { Text = gruppe.Label, AutoSize = true };
                     rahmen.Controls.Add(feld);
                     gruppen.Controls.Add(rahmen);
                 }
@@ -142,7 +148,8 @@ namespace ExcelStandIn
             return c;
         }
 
-        private void Abgleichen()
+        /// <summary>Zeigt den Stand von Ribbon, Aufgabenbereichen und Blatt (auch alle 200 ms).</summary>
+        public void Abgleichen()
         {
             _abgleich.ForEach(a => a());
             var sichtbar = _seiten.Where(x => x.Key.Visible).Select(x => x.Value).ToList();
@@ -179,6 +186,7 @@ namespace ExcelStandIn
                 Controls.Add(panel);
                 _bereiche[pane] = panel;
                 _blatt.BringToFront();
+                _ribbon.SendToBack();
             }
         }
 

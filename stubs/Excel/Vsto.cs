@@ -52,7 +52,6 @@ namespace Microsoft.Office.Tools
         public bool Remove(CustomTaskPane pane)
         {
             pane.Visible = false;
-            pane.Control.Dispose();
             return _panes.Remove(pane);
         }
 
