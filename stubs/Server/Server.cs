@@ -77,7 +77,7 @@ namespace FenneFen.StandInServer
                 }
                 else
                 {
-                    text = JToken.FromObject(antwort ?? JValue.CreateNull()).ToString();
+                    text = JsonConvert.SerializeObject(antwort);
                 }
             }
             catch (UnauthorizedAccessException)
@@ -88,7 +88,7 @@ namespace FenneFen.StandInServer
             catch (Exception ex) when (ex is InvalidOperationException || ex is KeyNotFoundException)
             {
                 kontext.Response.StatusCode = 404;
-                text = JToken.FromObject(ex.Message).ToString();
+                text = JsonConvert.SerializeObject(ex.Message);
             }
             var bytes = Encoding.UTF8.GetBytes(text);
             kontext.Response.ContentType = typ;

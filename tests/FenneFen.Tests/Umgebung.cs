@@ -23,6 +23,8 @@ namespace FenneFen.Tests
         {
             Server = new Server(Path.Combine(Ordner, "daten.json"), 5080);
             Server.Starten();
+            // Mono lädt gespeicherte Werte erst beim ersten Lesen; ein Reset davor bliebe wirkungslos
+            _ = Settings.Default.Benutzer;
             Settings.Default.Reset();
             if (gespeicherteAnmeldung)
             {
@@ -82,12 +84,12 @@ namespace FenneFen.Tests
         public static void Eingeben(Control wurzel, string name, string text) => Finde<TextboxMitPflichtStern>(wurzel, name).SetText(text);
 
         /// <summary>Beantwortet den nächsten modalen Dialog mit diesem Titel, sobald er offen ist (MessageBox, ShowDialog).</summary>
-        public static void Beantworte(string titel, Action<Form> antwort)
+        public static void Beantworte(string titel, Action<Form> antwort, bool meldung = false)
         {
             var takt = new Timer { Interval = 50 };
             takt.Tick += (o, e) =>
             {
-                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == titel && f.Visible);
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == titel && f.Visible && (f.GetType().Name == "MessageBoxForm") == meldung);
                 if (form != null)
                 {
                     takt.Stop();
@@ -102,7 +104,7 @@ namespace FenneFen.Tests
         {
             gelesen?.Invoke((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form));
             form.DialogResult = DialogResult.OK;
-        });
+        }, meldung: true);
 
         public static void Klicken(Control knopf) => knopf.GetType().GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(knopf, new object[] { EventArgs.Empty });
 
