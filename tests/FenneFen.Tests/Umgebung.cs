@@ -4,6 +4,7 @@ using FenneFen.StandInServer;
 using Microsoft.Office.Tools.Ribbon;
 using Ralvitix.FormControlsCS.Ralvitix;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,11 +19,14 @@ namespace FenneFen.Tests
     public sealed class Umgebung : IDisposable
     {
         private static readonly string Ordner = AppDomain.CurrentDomain.BaseDirectory;
+        private static readonly List<Timer> Offen = new List<Timer>();
 
         public Umgebung(bool gespeicherteAnmeldung = true)
         {
             Server = new Server(Path.Combine(Ordner, "daten.json"), 5080);
             Server.Starten();
+            var susaAblage = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "FenneFen", "SuSa");
+            if (Directory.Exists(susaAblage)) Directory.Delete(susaAblage, true);
             // Mono lädt gespeicherte Werte erst beim ersten Lesen; ein Reset davor bliebe wirkungslos
             _ = Settings.Default.Benutzer;
             Settings.Default.Reset();
@@ -96,6 +100,7 @@ namespace FenneFen.Tests
                     antwort(form);
                 }
             };
+            Offen.Add(takt);
             takt.Start();
         }
 
@@ -110,6 +115,8 @@ namespace FenneFen.Tests
 
         public void Dispose()
         {
+            Offen.ForEach(t => t.Stop());
+            Offen.Clear();
             Fenster.Dispose();
             Server.Stoppen();
         }
