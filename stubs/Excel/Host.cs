@@ -58,7 +58,7 @@ namespace ExcelStandIn
         private readonly List<Action> _abgleich = new List<Action>();
         private readonly Dictionary<RibbonTab, TabPage> _seiten = new Dictionary<RibbonTab, TabPage>();
         private readonly Dictionary<CustomTaskPane, Panel> _bereiche = new Dictionary<CustomTaskPane, Panel>();
-        private readonly TabControl _ribbon = new TabControl { Dock = DockStyle.Top, Height = 175 };
+        private readonly TabControl _ribbon = new TabControl { Dock = DockStyle.Top, Height = 225 };
         private readonly DataGridView _blatt = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
         private readonly ToolStripStatusLabel _status = new ToolStripStatusLabel();
         private readonly Timer _takt = new Timer { Interval = 200 };
@@ -80,7 +80,7 @@ namespace ExcelStandIn
                 var gruppen = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
                 foreach (var gruppe in tab.Groups)
                 {
-                    var feld = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, MaximumSize = new Size(0, 125), Location = new Point(3, 16) };
+                    var feld = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Location = new Point(3, 16) };
                     gruppe.Items.Select(Erzeugen).Where(c => c != null).ToList().ForEach(c => feld.Controls.Add(c));
                     var rahmen = new GroupBox { Text = gruppe.Label, AutoSize = true };
                     rahmen.Controls.Add(feld);
@@ -90,6 +90,9 @@ namespace ExcelStandIn
                 _seiten[tab] = seite;
             }
             _blatt.CellEndEdit += (o, e) => BlattGeaendert(e.RowIndex, e.ColumnIndex);
+            _blatt.ContextMenuStrip = new ContextMenuStrip();
+            _blatt.ContextMenuStrip.Items.Add("Kommentar einfügen", null, (o, e) => KommentarEinfuegen());
+            _blatt.ContextMenuStrip.Items.Add("Mappe speichern", null, (o, e) => _host.Anwendung.ActiveWorkbook?.Save());
             _takt.Tick += (o, e) => Abgleichen();
             _takt.Start();
             Abgleichen();
@@ -120,9 +123,11 @@ namespace ExcelStandIn
                     break;
                 case RibbonDropDown liste:
                     var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 220 };
-                    combo.SelectionChangeCommitted += (o, e) => liste.Waehlen(combo.SelectedIndex);
+                    bool abgleich = false;
+                    combo.SelectedIndexChanged += (o, e) => { if (!abgleich && combo.SelectedIndex != liste.SelectedItemIndex) liste.Waehlen(combo.SelectedIndex); };
                     _abgleich.Add(() =>
                     {
+                        abgleich = true;
                         var texte = liste.Items.Select(i => i.Label).ToArray();
                         if (!texte.SequenceEqual(combo.Items.Cast<string>()))
                         {
@@ -130,6 +135,7 @@ namespace ExcelStandIn
                             combo.Items.AddRange(texte);
                         }
                         if (combo.SelectedIndex != liste.SelectedItemIndex) combo.SelectedIndex = liste.SelectedItemIndex;
+                        abgleich = false;
                     });
                     c = combo;
                     break;
@@ -219,13 +225,31 @@ namespace ExcelStandIn
                     zellen.TryGetValue(Tuple.Create(zeile.Index + 1, zelle.ColumnIndex + 1), out var inhalt);
                     zelle.Value = inhalt?.Wert is DateTime d ? d.ToShortDateString() : inhalt?.Wert;
                     zelle.Style.Font = inhalt?.Fett == true ? new Font(_blatt.Font, FontStyle.Bold) : null;
-                    zelle.Style.BackColor = inhalt?.Farbe is int farbe ? ColorTranslator.FromOle(farbe) : Color.Empty;
+                    zelle.Style.BackColor = inhalt?.Farbe is int farbe ? ColorTranslator.FromOle(farbe) : inhalt?.Kommentar != null ? Color.LightYellow : Color.Empty;
                     zelle.ToolTipText = inhalt?.Kommentar == null ? "" : $"{inhalt.Kommentar.Author}: {inhalt.Kommentar.Text()}";
                 }
             }
             if (blatt.AutoFilterBereich != null && blatt.AutoFilterBereich.Row <= _blatt.RowCount)
             {
                 _blatt.Rows[blatt.AutoFilterBereich.Row - 1].HeaderCell.Value = "▼";
+            }
+        }
+
+        private void KommentarEinfuegen()
+        {
+            if (_blatt.CurrentCell == null) return;
+            var zelle = (Excel.Range)_host.Anwendung.ActiveSheet.Cells[_blatt.CurrentCell.RowIndex + 1, _blatt.CurrentCell.ColumnIndex + 1];
+            var text = new TextBox { Multiline = true, Dock = DockStyle.Fill, Text = zelle.Comment?.Text() };
+            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+            using (var dialog = new Form { Text = "Kommentar " + zelle.Address, Size = new Size(300, 180), AcceptButton = ok })
+            {
+                dialog.Controls.Add(text);
+                dialog.Controls.Add(ok);
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    if (zelle.Comment == null) zelle.AddComment(text.Text);
+                    else zelle.Comment.Text(text.Text);
+                }
             }
         }
 
