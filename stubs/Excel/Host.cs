@@ -48,7 +48,6 @@ namespace ExcelStandIn
             Application.EnableVisualStyles();
             var host = Laden(addInPfad);
             Application.Run(new HostFenster(host));
-            host.AddIn.Beenden();
         }
     }
 
@@ -76,7 +75,7 @@ namespace ExcelStandIn
             Controls.Add(leiste);
             foreach (var tab in host.Ribbons.SelectMany(r => r.Tabs))
             {
-                var seite = new TabPage(tab.Label) { Tag = tab };
+                var seite = new TabPage(tab.Label);
                 var gruppen = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
                 foreach (var gruppe in tab.Groups)
                 {

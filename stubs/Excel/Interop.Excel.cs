@@ -251,10 +251,8 @@ namespace Microsoft.Office.Interop.Excel
         internal static string Spaltenname(int spalte) => spalte <= 0 ? "" : Spaltenname((spalte - 1) / 26) + (char)('A' + (spalte - 1) % 26);
 
         public int Row => _z1;
-        public int Column => _s1;
         public Worksheet Worksheet => _blatt;
         public Range Cells => new Range(_blatt, _z1, _s1, _z2, _s2, 'z');
-        public Range Rows => new Range(_blatt, _z1, _s1, _z2, _s2, 'r');
         public string Address => $"${Spaltenname(_s1)}${_z1}" + (_z1 == _z2 && _s1 == _s2 ? "" : $":${Spaltenname(_s2)}${_z2}");
 
         /// <summary>Rows[n], Columns[n] bzw. Columns["A:E"], Cells[n] (zeilenweise gezählt).</summary>
@@ -286,10 +284,6 @@ namespace Microsoft.Office.Interop.Excel
             set { ((Range)this[zeile, spalte]).Value = value; }
         }
 
-        private IEnumerable<Zelle> Vorhandene() => _blatt.Zellen
-            .Where(x => x.Key.Item1 >= _z1 && x.Key.Item1 <= _z2 && x.Key.Item2 >= _s1 && x.Key.Item2 <= _s2)
-            .Select(x => x.Value).ToList();
-
         private void FuerAlle(Action<Zelle> aktion)
         {
             for (int z = _z1; z <= _z2; z++)
@@ -305,8 +299,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public object value { get => Value; set => Value = value; }
-        public object Value2 { get => Value; set => Value = value; }
-        public string Text => Convert.ToString(Value);
         public Font Font => new Font(this);
         public Interior Interior => new Interior(this);
         public Comment Comment => _blatt.Holen(_z1, _s1, false)?.Kommentar;
@@ -379,7 +371,7 @@ namespace Microsoft.Office.Interop.Excel
         public Range Parent { get; }
         public string Author { get; set; }
 
-        public string Text(object Text = null, object Start = null, object Overwrite = null)
+        public string Text(object Text = null)
         {
             if (Text != null)
             {

@@ -39,7 +39,6 @@ namespace Microsoft.Office.Tools
     {
         private readonly List<CustomTaskPane> _panes = new List<CustomTaskPane>();
 
-        public int Count => _panes.Count;
         public CustomTaskPane this[int index] => _panes[index];
 
         public CustomTaskPane Add(UserControl control, string title, object window = null)
@@ -70,14 +69,12 @@ namespace Microsoft.Office.Tools
         }
 
         public event EventHandler Startup;
-        public event EventHandler Shutdown;
 
         protected internal virtual void Initialize() { }
         protected internal virtual IRibbonExtension[] CreateRibbonObjects() => new IRibbonExtension[0];
         protected T GetHostItem<T>(Type type, string cookie) => (T)(object)_factory.Anwendung;
 
         internal void Starten() => Startup?.Invoke(this, EventArgs.Empty);
-        internal void Beenden() => Shutdown?.Invoke(this, EventArgs.Empty);
     }
 }
 
@@ -100,11 +97,7 @@ namespace Microsoft.Office.Tools.Ribbon
     public delegate void RibbonControlEventHandler(object sender, RibbonControlEventArgs e);
     public delegate void RibbonUIEventHandler(object sender, RibbonUIEventArgs e);
 
-    public class RibbonControlEventArgs : EventArgs
-    {
-        public RibbonControlEventArgs(RibbonControl control) { Control = control; }
-        public RibbonControl Control { get; }
-    }
+    public class RibbonControlEventArgs : EventArgs { }
 
     public class RibbonUIEventArgs : EventArgs { }
 
@@ -114,7 +107,7 @@ namespace Microsoft.Office.Tools.Ribbon
     {
         public string Name { get; set; }
         public object Tag { get; set; }
-        public object Parent { get; internal set; }
+        public object Parent { get; }
         public void SuspendLayout() { }
         public void ResumeLayout(bool performLayout = true) { }
         public void PerformLayout() { }
@@ -153,7 +146,7 @@ namespace Microsoft.Office.Tools.Ribbon
         public event RibbonControlEventHandler Click;
 
         /// <summary>Ein Klick der Anwenderin, wie ihn Excel weitergibt.</summary>
-        public void Klicken() => Click?.Invoke(this, new RibbonControlEventArgs(this));
+        public void Klicken() => Click?.Invoke(this, new RibbonControlEventArgs());
     }
 
     public class RibbonCheckBox : RibbonControl
@@ -164,7 +157,7 @@ namespace Microsoft.Office.Tools.Ribbon
         public void Klicken()
         {
             Checked = !Checked;
-            Click?.Invoke(this, new RibbonControlEventArgs(this));
+            Click?.Invoke(this, new RibbonControlEventArgs());
         }
     }
 
@@ -176,7 +169,7 @@ namespace Microsoft.Office.Tools.Ribbon
         public void Eingeben(string text)
         {
             Text = text;
-            TextChanged?.Invoke(this, new RibbonControlEventArgs(this));
+            TextChanged?.Invoke(this, new RibbonControlEventArgs());
         }
     }
 
@@ -202,7 +195,7 @@ namespace Microsoft.Office.Tools.Ribbon
         public void Waehlen(int index)
         {
             _index = index;
-            SelectionChanged?.Invoke(this, new RibbonControlEventArgs(this));
+            SelectionChanged?.Invoke(this, new RibbonControlEventArgs());
         }
     }
 
