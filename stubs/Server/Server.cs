@@ -106,7 +106,8 @@ namespace FenneFen.StandInServer
             // GalviTec-API
             if (Ist("POST", "/api/login"))
             {
-                var firma = Liste("Firmen").FirstOrDefault(f => (string)f["Benutzer"] == (string)Body()["Benutzer"] && (string)f["Passwort"] == (string)Body()["Passwort"])
+                var anmeldung = Body();
+                var firma = Liste("Firmen").FirstOrDefault(f => (string)f["Benutzer"] == (string)anmeldung["Benutzer"] && (string)f["Passwort"] == (string)anmeldung["Passwort"])
                     ?? throw new UnauthorizedAccessException();
                 var neu = Guid.NewGuid().ToString();
                 _tokens.Add(neu);
@@ -137,8 +138,9 @@ namespace FenneFen.StandInServer
             // ADDISON aConnect
             if (Ist("POST", "/addison/sitzung"))
             {
-                if (!Liste("Firmen").Any(f => (string)f["StandardProgramm"]["StandardSoftwareLogin"] == (string)Body()["Login"]
-                                           && (string)f["StandardProgramm"]["StandardSoftwarePasswort"] == (string)Body()["Passwort"]))
+                var zugang = Body();
+                if (!Liste("Firmen").Any(f => (string)f["StandardProgramm"]["StandardSoftwareLogin"] == (string)zugang["Login"]
+                                           && (string)f["StandardProgramm"]["StandardSoftwarePasswort"] == (string)zugang["Passwort"]))
                     throw new UnauthorizedAccessException();
                 var sitzung = Guid.NewGuid().ToString("N");
                 _sitzungen.Add(sitzung);

@@ -82,8 +82,14 @@ namespace FenneFen.Forms
             };
 
             // Zeile 1 enthält die Überschriften, gelesen wird bis zur ersten Zeile ohne Datum und Betrag
-            for (int zeile = 2; InnerGetZellenWert(blatt, zeile, txtDatum) != null || InnerGetZellenWert(blatt, zeile, txtBetrag) != null; zeile++)
+            for (int zeile = 2; ; zeile++)
             {
+                string datumText = InnerGetZellenWert(blatt, zeile, txtDatum), betragText = InnerGetZellenWert(blatt, zeile, txtBetrag);
+                if (datumText == null && betragText == null)
+                {
+                    break;
+                }
+
                 var satz = new Buchungssatz
                 {
                     Beleg1 = InnerGetZellenWert(blatt, zeile, txtBeleg1),
@@ -105,8 +111,8 @@ namespace FenneFen.Forms
                     UmsatzsteuerId = _extraSpaltenBenutzung ? txtMandantUmsatzsteuerId.Text : null,
                     IsEingabe = true
                 };
-                bool datumOk = DateTime.TryParse(InnerGetZellenWert(blatt, zeile, txtDatum), out DateTime datum);
-                bool betragOk = decimal.TryParse(InnerGetZellenWert(blatt, zeile, txtBetrag), out decimal betrag);
+                bool datumOk = DateTime.TryParse(datumText, out DateTime datum);
+                bool betragOk = decimal.TryParse(betragText, out decimal betrag);
                 satz.Datum = datum;
                 satz.Betrag = chkBetraegeNegieren.Checked ? -betrag : betrag;
                 satz.IsValidPos = datumOk && betragOk && betrag != 0 && int.TryParse(satz.Konto, out _) && int.TryParse(satz.Gegenkonto, out _);
