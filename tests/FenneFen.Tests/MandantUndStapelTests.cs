@@ -1,6 +1,7 @@
 using Microsoft.Office.Tools.Ribbon;
 using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace FenneFen.Tests
@@ -12,7 +13,12 @@ namespace FenneFen.Tests
         {
             using (var u = new Umgebung())
             {
-                u.MandantWaehlen(1, wirtschaftsjahr: 0);
+                u.Ribbon.btnSelectKunde.Klicken();
+                var mandanten = Umgebung.Finde<ComboBox>(u.Bereich("Mandant"), "cmbMandanten");
+                Assert.Equal(new[] { "Bitte einen Mandanten wählen", "10001 Bäckerei Korn GmbH", "10002 Gärtnerei Grün" },
+                    mandanten.Items.Cast<object>().Select(mandanten.GetItemText));
+                mandanten.SelectedIndex = 1;
+                u.Pumpen();
 
                 Assert.Equal("gewählter Mandant:\n10001 Bäckerei Korn GmbH", u.Element<RibbonLabel>("lblKunde").Label.Replace("\r", ""));
                 Assert.Equal(new[] { "Wirtschaftsjahr wählen", "01.01.2026 - 31.12.2026", "01.01.2025 - 31.12.2025", "01.01.2024 - 31.12.2024" },

@@ -10,7 +10,7 @@ namespace FenneFen.Forms
     /// <summary>Aufgabenbereich: die Mandanten der angemeldeten Firma; die Wahl geht an das Ribbon.</summary>
     public class SelectMandant : UserControl
     {
-        private readonly ComboBox cmbMandanten = new() { Name = "cmbMandanten", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(10, 25), Width = 400 };
+        private readonly ComboBox cmbMandanten = new() { Name = "cmbMandanten", DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true, Location = new Point(10, 25), Width = 400 };
 
         public SelectMandant()
         {
