@@ -6,6 +6,7 @@ using Ralvitix.ModelsCS.Enumerations;
 using Ralvitix.ModelsCS.GlobalRalvitixApi;
 using System;
 using System.IO;
+using System.Net;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -78,6 +79,13 @@ namespace FenneFen
                 {
                     Firma = null;
                     Logging($"Anmeldung fehlgeschlagen für {login.Benutzer}: {ex.Message}", FehlerArten.Warnung);
+                    // abgelehnte Anmeldung nicht wieder verwenden: der nächste Start zeigt den Login-Dialog
+                    if ((ex as WebException)?.Response is HttpWebResponse { StatusCode: HttpStatusCode.Unauthorized })
+                    {
+                        Settings.Default.Benutzer = string.Empty;
+                        Settings.Default.Passwort = string.Empty;
+                        Settings.Default.Save();
+                    }
                     MessageBox.Show("Die Anmeldung ist fehlgeschlagen. Bitte Benutzer und Passwort prüfen.", "GalviTec Login",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }

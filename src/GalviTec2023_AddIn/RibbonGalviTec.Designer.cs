@@ -15,10 +15,19 @@ namespace FenneFen
             Ralvitix.ModelsCS.GlobalRalvitixApi.FirmenKundenApiReturn k = lblKunde.Tag as Ralvitix.ModelsCS.GlobalRalvitixApi.FirmenKundenApiReturn;
             var WJ = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
             List<Ralvitix.AddisonToKK.Models.Addison.Buchungsstapel> bs = new List<Ralvitix.AddisonToKK.Models.Addison.Buchungsstapel>();
-            Ralvitix.AddisonToKK.Finanzbuchhaltung fb = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
-            bs = fb.GetBuchungsStapelListe(int.Parse(k.KundenNummer), WJ.Key);
+            try
+            {
+                using Ralvitix.AddisonToKK.Finanzbuchhaltung fb = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+                bs = fb.GetBuchungsStapelListe(int.Parse(k.KundenNummer), WJ.Key);
+            }
+            catch (Exception ex)
+            {
+                InnerLog("Fehler: " + ex.Message + " " + ex.InnerException?.Message + " " + ex.StackTrace, Ralvitix.ModelsCS.Enumerations.FehlerArten.Fehler);
+                Globals.ThisAddIn.SetDefaultCursor("Fehler beim Laden der Buchungsstapel.");
+                return;
+            }
             var doppelte = (from x in (from y in bs
-                                       where y.Name.StartsWith("CL")
+                                       where y.Name.ToUpper().StartsWith("CL") && y.Name.Split(',').Length > 3
                                        select y.Name.Split(',')[3].Trim()).ToList()
                             group x by x into y
                             select new
@@ -26,7 +35,6 @@ namespace FenneFen
                                 Name = y.Key,
                                 Anzahl = y.Count()
                             }).Where(z => z.Anzahl > 1).Select(x => x.Name).ToList();
-            fb.Dispose();
             try
             {
                 dynamic xlSplitWindow = Globals.ThisAddIn.Application.ActiveWindow;
@@ -49,7 +57,7 @@ namespace FenneFen
                     mySheet.Cells[y, 2].value = w.AnzahlBuchungen;
                     mySheet.Cells[y, 3].value = w.Erstellungsdatum.Date;
                     mySheet.Cells[y, 4].value = w.LetzteKontrollsumme;
-                    if (w.Name.ToUpper().StartsWith("CL"))
+                    if (w.Name.ToUpper().StartsWith("CL") && w.Name.Split(',').Length > 3)
                     {
                         mySheet.Cells[y, 5].value = w.Name.Split(',')[3].Trim();
                         if (doppelte.Contains(w.Name.Split(',')[3].Trim()))

@@ -174,12 +174,12 @@ namespace ExcelStandIn
         private void BereicheAbgleichen()
         {
             var panes = _host.Aufgabenbereiche;
-            foreach (var alt in _bereiche.Where(b => !b.Key.Visible || !panes.Contains(b.Key)).ToList())
+            foreach (var alt in _bereiche.Where(b => b.Key.Entsorgt || !b.Key.Visible || !panes.Contains(b.Key)).ToList())
             {
                 Controls.Remove(alt.Value);
                 _bereiche.Remove(alt.Key);
             }
-            foreach (var pane in panes.Where(p => p.Visible && !_bereiche.ContainsKey(p)))
+            foreach (var pane in panes.Where(p => !p.Entsorgt && p.Visible && !_bereiche.ContainsKey(p)))
             {
                 var panel = new Panel { BorderStyle = BorderStyle.FixedSingle, Width = pane.Width, Height = pane.Height };
                 panel.Dock = pane.DockPosition == MsoCTPDockPosition.msoCTPDockPositionTop ? DockStyle.Top

@@ -18,17 +18,23 @@ namespace Microsoft.Office.Core
 
 namespace Microsoft.Office.Tools
 {
-    public class CustomTaskPane
+    /// <summary>Wie in Excel: ein entsorgter Bereich (z. B. mit seinem Fenster geschlossen) wirft bei jedem Zugriff.</summary>
+    public class CustomTaskPane : IDisposable
     {
+        private readonly string _title;
+        private bool _visible;
+
         internal CustomTaskPane(UserControl control, string title)
         {
             Control = control;
-            Title = title;
+            _title = title;
         }
 
+        internal bool Entsorgt { get; private set; }
         public UserControl Control { get; }
-        public string Title { get; }
-        public bool Visible { get; set; }
+        public string Title => Entsorgt ? throw new ObjectDisposedException(nameof(CustomTaskPane)) : _title;
+        public bool Visible { get => Entsorgt ? throw new ObjectDisposedException(nameof(CustomTaskPane)) : _visible; set => _visible = value; }
+        public void Dispose() => Entsorgt = true;
         public int Width { get; set; } = 300;
         public int Height { get; set; } = 200;
         public Core.MsoCTPDockPosition DockPosition { get; set; } = Core.MsoCTPDockPosition.msoCTPDockPositionRight;

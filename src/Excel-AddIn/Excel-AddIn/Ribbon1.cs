@@ -35,9 +35,18 @@ namespace FenneFen
                 Globals.ThisAddIn.SetDefaultCursor("Stapel ist null.");
                 return;
             }
-            var fibu = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
-            var erg = fibu.GetBuchungsStapel(int.Parse(kdnr.KundenNummer), stapel.ObjektId, false);
-            fibu.Dispose();
+            Buchungsstapel erg;
+            try
+            {
+                using var fibu = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+                erg = fibu.GetBuchungsStapel(int.Parse(kdnr.KundenNummer), stapel.ObjektId, false);
+            }
+            catch (Exception ex)
+            {
+                InnerLog("Fehler: " + ex.Message + " " + ex.InnerException?.Message + "\n" + ex.StackTrace, FehlerArten.Fehler);
+                Globals.ThisAddIn.SetDefaultCursor("Fehler beim Laden der Buchungen.");
+                return;
+            }
 
             if (erg == null || erg.Buchungsaetze.Count == 0)
             {
@@ -101,6 +110,7 @@ namespace FenneFen
             {
                 InnerLog("Fehler: " + ex.Message + " " + ex.InnerException?.Message + "\n" + ex.StackTrace, FehlerArten.Fehler);
                 Globals.ThisAddIn.SetDefaultCursor("Fehler bei der Ausgabe.");
+                return;
             }
             Globals.ThisAddIn.SetDefaultCursor("");
         }
@@ -145,6 +155,7 @@ namespace FenneFen
             catch (ObjectDisposedException ex)
             {
                 Globals.ThisAddIn.Logging("Fehler im If bei Registrierung und Pruefung auf UserControl: " + ex.Message, FehlerArten.Warnung);
+                InnerEntsorgteBereicheEntfernen();
                 //Registrierung und Pruefung auf UserControl.
                 UserControl us = new Forms.SelectMandant();
                 task = Globals.ThisAddIn.CustomTaskPanes.Add(us, "Mandant auswählen", this.Parent);
@@ -153,7 +164,11 @@ namespace FenneFen
                 task.Height = 78;
                 task.Visible = true;
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                InnerLog("Fehler beim Öffnen der Mandantenauswahl: " + ex.Message, FehlerArten.Fehler);
+                Globals.ThisAddIn.SetDefaultCursor("Die Mandantenauswahl konnte nicht geöffnet werden.");
+            }
         }
 
 
@@ -207,8 +222,16 @@ namespace FenneFen
                 task.Height = 85;
                 task.Visible = true;
             }
-            catch (ObjectDisposedException) { }
-            catch (Exception) { }
+            catch (ObjectDisposedException)
+            {
+                InnerEntsorgteBereicheEntfernen();
+                btnDateTime_Click(sender, e);
+            }
+            catch (Exception ex)
+            {
+                InnerLog("Fehler beim Öffnen der Datumsauswahl: " + ex.Message, FehlerArten.Fehler);
+                Globals.ThisAddIn.SetDefaultCursor("Die Datumsauswahl konnte nicht geöffnet werden.");
+            }
         }
         public void SetStartEndeDatum(DateTime start, DateTime ende)
         {
@@ -236,9 +259,8 @@ namespace FenneFen
 
             try
             {
-                var fibu = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+                using var fibu = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
                 var buchungen = fibu.GetKontoBuchungen(int.Parse(kunde.KundenNummer), konto, zeitraum.Key, zeitraum.Value);
-                fibu.Dispose();
                 if (!buchungen.Any())
                 {
                     Globals.ThisAddIn.SetDefaultCursor("Keine Buchungen");

@@ -73,6 +73,13 @@ namespace FenneFen
                 txtKontoNummer.Enabled = false;
                 btnDateTime.Enabled = false;
                 btnSuSaPruefung.Enabled = false;
+                cmbWirtschaftsjahr.Items.Clear();
+                cmbWirtschaftsjahr.Enabled = false;
+                cmbBuchungsstapel.Items.Clear();
+                cmbBuchungsstapel.Enabled = false;
+                btnStapelnamenausgeben.Enabled = false;
+                btnStapelAusgeben.Enabled = false;
+                btnKontenAusgeben.Enabled = false;
 
                 tabAddisonPersonal.Visible = false;
                 return;
@@ -137,6 +144,10 @@ namespace FenneFen
                     {
                         wirtschaftsjahre.Add(wj.Start, wj.Ende);
                     }
+                }
+                else
+                {
+                    Globals.ThisAddIn.SetDefaultCursor("Keine Wirtschaftsjahre vorhanden.");
                 }
             }
             catch (Exception ex)
@@ -217,9 +228,8 @@ namespace FenneFen
 
             try
             {
-                var defau = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+                using var defau = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
                 buchungsstapelheute = defau.GetBuchungsStapelListe(int.Parse(kundendaten.KundenNummer), wirtschaftsjahr.Key);
-                defau.Dispose();
             }
             catch (Exception ex)
             {

@@ -143,7 +143,7 @@ namespace FenneFen.Forms
             try
             {
                 Ralvitix.LogikCS.RalvitixApi.Statistik statistikEintrag = new Ralvitix.LogikCS.RalvitixApi.Statistik(Globals.ThisAddIn.LoginDaten);
-                Ralvitix.AddisonToKK.Finanzbuchhaltung fibu = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin,
+                using Ralvitix.AddisonToKK.Finanzbuchhaltung fibu = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin,
                     Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
 
                 var tempPfad = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Globals.ThisAddIn.Application.Name);
@@ -152,7 +152,6 @@ namespace FenneFen.Forms
 
                 _buchungsstapel.TempPfad = tempPfad;
                 _importReturn = fibu.ImportFibu(_buchungsstapel);
-                fibu.Dispose();
 
                 InnerLog($"{_importReturn.LogMeldungen}", FehlerArten.Meldung);
                 foreach (var logZeile in _importReturn.LogMeldungen.ToString().Split(new[] { Environment.NewLine, "\n" }, StringSplitOptions.None))
@@ -166,6 +165,7 @@ namespace FenneFen.Forms
                         InnerLog($"    - Addison, Zeile: {meldung.Zeilennummer}, Text: {meldung.Rueckmeldung}, Art: {meldung.Art}", FehlerArten.Meldung);
                     }
 
+                    this.llbAddisonLog.Click -= new EventHandler(ShowAuswertung);
                     this.llbAddisonLog.Click += new EventHandler(ShowAuswertung);
                     this.llbAddisonLog.Visible = true;
                 }
@@ -195,6 +195,7 @@ namespace FenneFen.Forms
             catch (Exception ex)
             {
                 InnerLog($"Fehler im Import ({System.Reflection.MethodBase.GetCurrentMethod().Name}) {ex.Message} {ex.InnerException?.Message}\n{ex.StackTrace}", FehlerArten.Fehler);
+                Globals.ThisAddIn.SetDefaultCursor("Fehler beim Import.");
                 MessageBox.Show($"Beim Import ist ein Fehler aufgetreten: {ex.Message}\nBitte npocheinmal starten.", "Fehler beim Import", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

@@ -1,4 +1,7 @@
+using System;
 using System.Configuration;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace FenneFen.Properties
 {
@@ -27,11 +30,23 @@ namespace FenneFen.Properties
             set => this[nameof(Benutzer)] = value;
         }
 
+        /// <summary>Liegt nur verschlüsselt in den Einstellungen (Datenschutz-API, an den Windows-Benutzer gebunden).</summary>
         [UserScopedSetting, DefaultSettingValue("")]
         public string Passwort
         {
-            get => (string)this[nameof(Passwort)];
-            set => this[nameof(Passwort)] = value;
+            get
+            {
+                try
+                {
+                    return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String((string)this[nameof(Passwort)]), null, DataProtectionScope.CurrentUser));
+                }
+                catch (Exception)
+                {
+                    // leer oder nicht zu entschlüsseln (anderer Benutzer, alte Ablage im Klartext): kein gespeichertes Passwort
+                    return string.Empty;
+                }
+            }
+            set => this[nameof(Passwort)] = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser));
         }
     }
 }

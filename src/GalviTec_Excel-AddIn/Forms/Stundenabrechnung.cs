@@ -285,6 +285,7 @@ namespace FenneFen.Forms
             if (_listenId > 0)
             {
                 var _sortierung = 1;
+                bool _success = true;
 
                 foreach (Panel pnlMandant in flpLohnartenMandant.Controls)
                 {
@@ -299,7 +300,7 @@ namespace FenneFen.Forms
                     };
 
                     // API-Call:
-                    bool _success = _lohnApi.AddLohnartToFirmenKundenListeAsync(_listenInhalt).Result;
+                    _success &= _lohnApi.AddLohnartToFirmenKundenListeAsync(_listenInhalt).Result;
                     _sortierung++;
                 }
 
@@ -311,7 +312,7 @@ namespace FenneFen.Forms
                 this.InnerFillAlleLohnarten();
 
                 Globals.ThisAddIn.SetDefaultCursor(
-                    _hilfeApi.GetHilfeTextAsync("ExcelAddInListeGespeichert", "de").Result);
+                    _hilfeApi.GetHilfeTextAsync(_success ? "ExcelAddInListeGespeichert" : "ExcelAddInListeNichtGespeichert", "de").Result);
 
                 return;
             }
@@ -336,7 +337,8 @@ namespace FenneFen.Forms
             LohnListeApiReturn _liste = (LohnListeApiReturn)cmbLohnartenListen.SelectedItem;
 
             // API-Call --> Vorhandene Lohnarten in der Liste löschen
-            if (_lohnApi.DeleteListenInhaltAsync(_liste.Id).Result)
+            bool _success = _lohnApi.DeleteListenInhaltAsync(_liste.Id).Result;
+            if (_success)
             {
                 int _sortierung = 1;
 
@@ -352,10 +354,13 @@ namespace FenneFen.Forms
                         Wert = int.Parse(_lohnart.Konto)
                     };
                     // API-Call:
-                    bool _success = _lohnApi.AddLohnartToFirmenKundenListeAsync(_listenInhalt).Result;
+                    _success &= _lohnApi.AddLohnartToFirmenKundenListeAsync(_listenInhalt).Result;
                     _sortierung++;
                 }
             }
+
+            Globals.ThisAddIn.SetDefaultCursor(
+                _hilfeApi.GetHilfeTextAsync(_success ? "ExcelAddInListeGespeichert" : "ExcelAddInListeNichtGespeichert", "de").Result);
         }
 
         private void btnVorlageErstellen_Click(object sender, EventArgs e)
@@ -578,14 +583,14 @@ namespace FenneFen.Forms
             {
                 cmbAbrechnungszeitraumMonat.Items.Add(i.ToString());
             }
-            cmbAbrechnungszeitraumMonat.SelectedItem = (DateTime.Now.Month - 1).ToString();
+            cmbAbrechnungszeitraumMonat.SelectedItem = DateTime.Now.AddMonths(-1).Month.ToString();
 
             cmbAbrechnungszeitraumJahr.Items.Clear();
             for (var i = DateTime.Now.AddYears(-3).Year; i < DateTime.Now.AddYears(2).Year; i++)
             {
                 cmbAbrechnungszeitraumJahr.Items.Add(i.ToString());
             }
-            cmbAbrechnungszeitraumJahr.SelectedItem = DateTime.Now.Year.ToString();
+            cmbAbrechnungszeitraumJahr.SelectedItem = DateTime.Now.AddMonths(-1).Year.ToString();
         }
         #endregion
     }

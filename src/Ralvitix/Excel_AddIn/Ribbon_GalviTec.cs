@@ -56,9 +56,8 @@ namespace FenneFen
             JObject ergebnis;
             try
             {
-                var fibu = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+                using var fibu = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
                 var susa = fibu.GetSummenUndSaldenliste(int.Parse(kunde.KundenNummer), wirtschaftsjahr.Key, wirtschaftsjahr.Value);
-                fibu.Dispose();
                 if (!susa.Any())
                 {
                     SuSaAbbruchMelden("Für diesen Mandanten und dieses Wirtschaftsjahr liegen in Addison keine SuSa-Daten vor.");
@@ -87,18 +86,26 @@ namespace FenneFen
             }
 
             // je Mandant und Wirtschaftsjahr eine Datei; eigene Notizen der vorherigen Auswertung wandern mit
-            var pfad = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "FenneFen", "SuSa",
-                $"SuSa_{kunde.KundenNummer}_{wirtschaftsjahr.Key:yyyy-MM-dd}.xlsx");
-            Directory.CreateDirectory(Path.GetDirectoryName(pfad));
-            var notizen = SammleEigeneNotizen(pfad);
-            File.WriteAllBytes(pfad, Convert.FromBase64String((string)ergebnis["Datei"]));
-            var mappe = Globals.ThisAddIn.Application.Workbooks.Open(pfad);
-            var uebernommen = TrageNotizenEin(mappe, notizen);
-            mappe.Save();
-            Globals.ThisAddIn.SetDefaultCursor("SuSa-Prüfung beendet.");
-            if (notizen.Count > 0)
+            try
             {
-                SuSaHinweisMelden($"{uebernommen} eigene Notiz(en) aus der vorherigen Auswertung übernommen.");
+                var pfad = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "FenneFen", "SuSa",
+                    $"SuSa_{kunde.KundenNummer}_{wirtschaftsjahr.Key:yyyy-MM-dd}.xlsx");
+                Directory.CreateDirectory(Path.GetDirectoryName(pfad));
+                var notizen = SammleEigeneNotizen(pfad);
+                File.WriteAllBytes(pfad, Convert.FromBase64String((string)ergebnis["Datei"]));
+                var mappe = Globals.ThisAddIn.Application.Workbooks.Open(pfad);
+                var uebernommen = TrageNotizenEin(mappe, notizen);
+                mappe.Save();
+                Globals.ThisAddIn.SetDefaultCursor("SuSa-Prüfung beendet.");
+                if (notizen.Count > 0)
+                {
+                    SuSaHinweisMelden($"{uebernommen} eigene Notiz(en) aus der vorherigen Auswertung übernommen.");
+                }
+            }
+            catch (Exception ex)
+            {
+                InnerLog($"SuSa-Prüfung: {ex.Message} {ex.InnerException?.Message}", FehlerArten.Fehler);
+                SuSaAbbruchMelden($"Die Auswertung konnte nicht gespeichert oder geöffnet werden:\n{ex.Message}");
             }
         }
 
@@ -356,6 +363,22 @@ namespace FenneFen
             Globals.ThisAddIn.Logging(text, thema);
         }
 
+        // Excel entsorgt einen Aufgabenbereich z. B. mit seinem Fenster; er bleibt in der Sammlung und wirft bei jedem Zugriff
+        private void InnerEntsorgteBereicheEntfernen()
+        {
+            foreach (var bereich in Globals.ThisAddIn.CustomTaskPanes.ToList())
+            {
+                try
+                {
+                    _ = bereich.Title;
+                }
+                catch (ObjectDisposedException)
+                {
+                    Globals.ThisAddIn.CustomTaskPanes.Remove(bereich);
+                }
+            }
+        }
+
         private void btnStundenabrechnung_Click(object sender, RibbonControlEventArgs e)
         {
             Microsoft.Office.Tools.CustomTaskPane taskPane = null;
@@ -384,15 +407,19 @@ namespace FenneFen
             catch (ObjectDisposedException ode)
             {
                 Globals.ThisAddIn.Logging("Fehler im If bei Registrierung und Pruefung auf UserControl: " + ode.Message, FehlerArten.HinweiseAnwender);
+                InnerEntsorgteBereicheEntfernen();
                 var pane = new FenneFen.Forms.Stundenabrechnung((FirmenKundenApiReturn)lblKunde.Tag);
                 taskPane = Globals.ThisAddIn.CustomTaskPanes.Add(pane, "Stundenzettel erstellen", this.Parent);
                 taskPane.DockPosition = Microsoft.Office.Core.MsoCTPDockPosition.msoCTPDockPositionTop;
                 taskPane.DockPositionRestrict = Microsoft.Office.Core.MsoCTPDockPositionRestrict.msoCTPDockPositionRestrictNoChange;
-                taskPane.Height = 78;
+                taskPane.Height = 350;
                 taskPane.Visible = true;
             }
             catch (Exception eg)
-            { }
+            {
+                InnerLog("Fehler beim Öffnen der Stundenabrechnung: " + eg.Message, FehlerArten.Fehler);
+                Globals.ThisAddIn.SetDefaultCursor("Die Stundenabrechnung konnte nicht geöffnet werden.");
+            }
 
         }
 

@@ -8,7 +8,7 @@ namespace Ralvitix.FormControlsCS.Ralvitix
     public class TextboxMitPflichtStern : UserControl
     {
         private readonly TextBox _textBox = new TextBox { Location = new Point(0, 0) };
-        private readonly Label _stern = new Label { Text = "*", ForeColor = Color.Red, AutoSize = true, Dock = DockStyle.Right };
+        private readonly Label _stern = new Label { Text = "*", ForeColor = Color.Red, AutoSize = true, Dock = DockStyle.Right, Visible = false };
 
         public TextboxMitPflichtStern()
         {
