@@ -95,6 +95,10 @@ namespace FenneFen.Tests
                 Assert.Equal(new[] { "Bareinlage", "Brötchenverkauf", "Mehl", "Privatentnahme" }, Enumerable.Range(2, 4).Select(z => (string)blatt.Cells[z, 4].Value));
                 Assert.Equal("1800", blatt.Cells[5, 6].Value);
                 Assert.Null(blatt.Cells[6, 4].Value);
+
+                u.Server.Stoppen();
+                u.Ribbon.btnStapelAusgeben.Klicken();
+                Assert.Equal("Fehler beim Laden der Buchungen.", u.Status);
             }
         }
     }

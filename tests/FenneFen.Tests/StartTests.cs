@@ -1,3 +1,4 @@
+using FenneFen.Properties;
 using System.Windows.Forms;
 using Xunit;
 
@@ -20,6 +21,8 @@ namespace FenneFen.Tests
                 Assert.Equal(u.Ribbon.lblLoginStatus.Label, u.Ribbon.lblLoginStatusLohn.Label);
                 Assert.True(u.Ribbon.btnLogin.Visible);
                 Assert.False(u.Ribbon.tabAddisonPersonal.Visible);
+                Assert.Equal("geheim", Settings.Default.Passwort);
+                Assert.DoesNotContain("geheim", (string)Settings.Default["Passwort"]);
 
                 Umgebung.Beantworte("GalviTec Login", f =>
                 {
@@ -32,6 +35,17 @@ namespace FenneFen.Tests
 
                 Assert.Equal("nicht angemeldet", u.Ribbon.lblLoginStatus.Label);
                 Assert.Null(u.Host.AddIn is ThisAddIn addIn ? addIn.Firma : null);
+            }
+        }
+
+        [Fact]
+        public void Eine_abgelehnte_gespeicherte_Anmeldung_wird_vergessen_damit_der_naechste_Start_fragt()
+        {
+            Umgebung.Bestaetige("GalviTec Login");
+            using (var u = new Umgebung(passwort: "veraltet"))
+            {
+                Assert.Equal("nicht angemeldet", u.Ribbon.lblLoginStatus.Label);
+                Assert.Equal("", Settings.Default.Benutzer);
             }
         }
     }

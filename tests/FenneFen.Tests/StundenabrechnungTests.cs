@@ -1,4 +1,5 @@
 using Ralvitix.ModelsCS.GlobalRalvitixApi;
+using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -72,6 +73,9 @@ namespace FenneFen.Tests
             {
                 var pane = Oeffnen(u);
                 Umgebung.Finde<ComboBox>(pane, "cmbLohnartenListen").SelectedIndex = 1;
+                Umgebung.Finde<Button>(pane, "btnVorlageErstellen").PerformClick();
+                Assert.StartsWith($"Vorlage für {DateTime.Now.AddMonths(-1):MM/yyyy} erstellt", u.Status);
+
                 Umgebung.Finde<ComboBox>(pane, "cmbAbrechnungszeitraumMonat").SelectedItem = "11";
                 Umgebung.Finde<ComboBox>(pane, "cmbAbrechnungszeitraumJahr").SelectedItem = "2026";
                 Umgebung.Finde<Button>(pane, "btnVorlageErstellen").PerformClick();
@@ -83,6 +87,19 @@ namespace FenneFen.Tests
                 Umgebung.Finde<CheckBox>(pane, "chkPersonalBeachteAustrittsdatum").Checked = false;
                 Umgebung.Finde<Button>(pane, "btnVorlageErstellen").PerformClick();
                 Assert.Equal(new[] { "Bäcker, Anna", "Korn, Ben", "Mehl, Clara", null }, Enumerable.Range(2, 4).Select(z => (string)blatt.Cells[z, 2].Value));
+            }
+        }
+
+        [Fact]
+        public void Ein_von_Excel_entsorgter_Bereich_wird_einmal_ersetzt()
+        {
+            using (var u = new Umgebung())
+            {
+                Oeffnen(u);
+                u.Host.Aufgabenbereiche.Single().Dispose();
+                u.Ribbon.btnStundenabrechnung.Klicken();
+                u.Ribbon.btnStundenabrechnung.Klicken();
+                Assert.Equal(350, u.Host.Aufgabenbereiche.Single().Height);
             }
         }
 

@@ -21,7 +21,7 @@ namespace FenneFen.Tests
         private static readonly string Ordner = AppDomain.CurrentDomain.BaseDirectory;
         private static readonly List<Timer> Offen = new List<Timer>();
 
-        public Umgebung(bool gespeicherteAnmeldung = true)
+        public Umgebung(bool gespeicherteAnmeldung = true, string passwort = "geheim")
         {
             Server = new Server(Path.Combine(Ordner, "daten.json"), 5080);
             Server.Starten();
@@ -33,7 +33,7 @@ namespace FenneFen.Tests
             if (gespeicherteAnmeldung)
             {
                 Settings.Default.Benutzer = "demo";
-                Settings.Default.Passwort = "geheim";
+                Settings.Default.Passwort = passwort;
                 Settings.Default.SuSaImBrowser = false;
                 Settings.Default.Save();
             }
