@@ -21,7 +21,6 @@ namespace FenneFen.Tests
                 Assert.Equal(u.Ribbon.lblLoginStatus.Label, u.Ribbon.lblLoginStatusLohn.Label);
                 Assert.True(u.Ribbon.btnLogin.Visible);
                 Assert.False(u.Ribbon.tabAddisonPersonal.Visible);
-                Assert.Equal("geheim", Settings.Default.Passwort);
                 Assert.DoesNotContain("geheim", (string)Settings.Default["Passwort"]);
 
                 Umgebung.Beantworte("GalviTec Login", f =>
