@@ -578,19 +578,20 @@ namespace FenneFen.Forms
 
         private void InnerFillMonatUndJahr()
         {
+            var vormonat = DateTime.Now.AddMonths(-1);
             cmbAbrechnungszeitraumMonat.Items.Clear();
             for (int i = 1; i <= 12; i++)
             {
                 cmbAbrechnungszeitraumMonat.Items.Add(i.ToString());
             }
-            cmbAbrechnungszeitraumMonat.SelectedItem = DateTime.Now.AddMonths(-1).Month.ToString();
+            cmbAbrechnungszeitraumMonat.SelectedItem = vormonat.Month.ToString();
 
             cmbAbrechnungszeitraumJahr.Items.Clear();
             for (var i = DateTime.Now.AddYears(-3).Year; i < DateTime.Now.AddYears(2).Year; i++)
             {
                 cmbAbrechnungszeitraumJahr.Items.Add(i.ToString());
             }
-            cmbAbrechnungszeitraumJahr.SelectedItem = DateTime.Now.AddMonths(-1).Year.ToString();
+            cmbAbrechnungszeitraumJahr.SelectedItem = vormonat.Year.ToString();
         }
         #endregion
     }
