@@ -25,7 +25,7 @@ namespace FenneFen
         {
             btnOpenImportDialog.Enabled = false;
             Globals.ThisAddIn.SetWaitCursor("Lade Buchungen aus dem gewählten Buchungsstapel");
-            FirmenKundenApiReturn kdnr = lblKunde.Tag as FirmenKundenApiReturn;
+            FirmenKundenApiReturn kunde = lblKunde.Tag as FirmenKundenApiReturn;
             var zeitraum = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
             Buchungsstapel stapel = (Buchungsstapel)cmbBuchungsstapel.SelectedItem.Tag;
 
@@ -39,7 +39,7 @@ namespace FenneFen
             try
             {
                 using var fibu = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
-                erg = fibu.GetBuchungsStapel(int.Parse(kdnr.KundenNummer), stapel.ObjektId, false);
+                erg = fibu.GetBuchungsStapel(int.Parse(kunde.KundenNummer), stapel.ObjektId, false);
             }
             catch (Exception ex)
             {
@@ -212,8 +212,8 @@ namespace FenneFen
                     task = Globals.ThisAddIn.CustomTaskPanes.ToList().SingleOrDefault(x => x.Title.StartsWith("Datum Start/Ende"));
                 else
                 {
-                    KeyValuePair<DateTime, DateTime> erg = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
-                    UserControl us = new Forms.SelectDateTimeStartEnde(erg.Key, erg.Value);
+                    KeyValuePair<DateTime, DateTime> wirtschaftsjahr = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
+                    UserControl us = new Forms.SelectDateTimeStartEnde(wirtschaftsjahr.Key, wirtschaftsjahr.Value);
                     task = Globals.ThisAddIn.CustomTaskPanes.Add(us, "Datum Start/Ende", this.Parent);
                     task.DockPosition = MsoCTPDockPosition.msoCTPDockPositionTop;
                     task.DockPositionRestrict = MsoCTPDockPositionRestrict.msoCTPDockPositionRestrictNoChange;

@@ -12,13 +12,13 @@ namespace FenneFen
         private void btnStapelnamenausgeben_Click(object sender, RibbonControlEventArgs e)
         {
             Globals.ThisAddIn.SetWaitCursor("Gebe alle Stapelnamen des Wirtschaftsjahres aus...");
-            Ralvitix.ModelsCS.GlobalRalvitixApi.FirmenKundenApiReturn k = lblKunde.Tag as Ralvitix.ModelsCS.GlobalRalvitixApi.FirmenKundenApiReturn;
-            var WJ = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
-            List<Ralvitix.AddisonToKK.Models.Addison.Buchungsstapel> bs = new List<Ralvitix.AddisonToKK.Models.Addison.Buchungsstapel>();
+            Ralvitix.ModelsCS.GlobalRalvitixApi.FirmenKundenApiReturn kunde = lblKunde.Tag as Ralvitix.ModelsCS.GlobalRalvitixApi.FirmenKundenApiReturn;
+            var wirtschaftsjahr = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
+            List<Ralvitix.AddisonToKK.Models.Addison.Buchungsstapel> buchungsstapel = new List<Ralvitix.AddisonToKK.Models.Addison.Buchungsstapel>();
             try
             {
-                using Ralvitix.AddisonToKK.Finanzbuchhaltung fb = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
-                bs = fb.GetBuchungsStapelListe(int.Parse(k.KundenNummer), WJ.Key);
+                using Ralvitix.AddisonToKK.Finanzbuchhaltung fibu = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+                buchungsstapel = fibu.GetBuchungsStapelListe(int.Parse(kunde.KundenNummer), wirtschaftsjahr.Key);
             }
             catch (Exception ex)
             {
@@ -26,7 +26,7 @@ namespace FenneFen
                 Globals.ThisAddIn.SetDefaultCursor("Fehler beim Laden der Buchungsstapel.");
                 return;
             }
-            var doppelte = (from x in (from y in bs
+            var doppelte = (from x in (from y in buchungsstapel
                                        where y.Name.ToUpper().StartsWith("CL") && y.Name.Split(',').Length > 3
                                        select y.Name.Split(',')[3].Trim()).ToList()
                             group x by x into y
@@ -43,29 +43,29 @@ namespace FenneFen
                 xlSplitWindow.FreezePanes = true;
                 dynamic mySheet = Globals.ThisAddIn.Application.ActiveSheet;
                 mySheet.Rows.Clear();
-                int y = 1;
+                int zeile = 1;
                 mySheet.Range["A1", "E1"].Font.Bold = true;
-                mySheet.Cells[y, 1].value = "Alle Buchungsstapel von Mandant des Wirtschaftsjahres";
-                mySheet.Cells[y, 2].value = "Anzahl Buchungen";
-                mySheet.Cells[y, 3].value = "Erstelldatum";
-                mySheet.Cells[y, 4].value = "Kontrollsumme";
-                mySheet.Cells[y, 5].value = "ImportDateiname";
-                y++;
-                foreach (var w in bs)
+                mySheet.Cells[zeile, 1].value = "Alle Buchungsstapel von Mandant des Wirtschaftsjahres";
+                mySheet.Cells[zeile, 2].value = "Anzahl Buchungen";
+                mySheet.Cells[zeile, 3].value = "Erstelldatum";
+                mySheet.Cells[zeile, 4].value = "Kontrollsumme";
+                mySheet.Cells[zeile, 5].value = "ImportDateiname";
+                zeile++;
+                foreach (var stapel in buchungsstapel)
                 {
-                    mySheet.Cells[y, 1].value = w.Name;
-                    mySheet.Cells[y, 2].value = w.AnzahlBuchungen;
-                    mySheet.Cells[y, 3].value = w.Erstellungsdatum.Date;
-                    mySheet.Cells[y, 4].value = w.LetzteKontrollsumme;
-                    if (w.Name.ToUpper().StartsWith("CL") && w.Name.Split(',').Length > 3)
+                    mySheet.Cells[zeile, 1].value = stapel.Name;
+                    mySheet.Cells[zeile, 2].value = stapel.AnzahlBuchungen;
+                    mySheet.Cells[zeile, 3].value = stapel.Erstellungsdatum.Date;
+                    mySheet.Cells[zeile, 4].value = stapel.LetzteKontrollsumme;
+                    if (stapel.Name.ToUpper().StartsWith("CL") && stapel.Name.Split(',').Length > 3)
                     {
-                        mySheet.Cells[y, 5].value = w.Name.Split(',')[3].Trim();
-                        if (doppelte.Contains(w.Name.Split(',')[3].Trim()))
+                        mySheet.Cells[zeile, 5].value = stapel.Name.Split(',')[3].Trim();
+                        if (doppelte.Contains(stapel.Name.Split(',')[3].Trim()))
                         {
-                            mySheet.Range[string.Format("A{0}", y), string.Format("E{0}", y)].Interior.Color = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.Red);
+                            mySheet.Range[string.Format("A{0}", zeile), string.Format("E{0}", zeile)].Interior.Color = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.Red);
                         }
                     }
-                    y++;
+                    zeile++;
                 }
                 mySheet.Range["A1", "E1"].AutoFilter();
                 mySheet.Columns["A:E"].AutoFit();

@@ -404,9 +404,9 @@ namespace FenneFen
                 taskPane.Visible = true;
 
             }
-            catch (ObjectDisposedException ode)
+            catch (ObjectDisposedException ex)
             {
-                Globals.ThisAddIn.Logging("Fehler im If bei Registrierung und Pruefung auf UserControl: " + ode.Message, FehlerArten.HinweiseAnwender);
+                Globals.ThisAddIn.Logging("Fehler im If bei Registrierung und Pruefung auf UserControl: " + ex.Message, FehlerArten.HinweiseAnwender);
                 InnerEntsorgteBereicheEntfernen();
                 var pane = new FenneFen.Forms.Stundenabrechnung((FirmenKundenApiReturn)lblKunde.Tag);
                 taskPane = Globals.ThisAddIn.CustomTaskPanes.Add(pane, "Stundenzettel erstellen", this.Parent);
@@ -415,9 +415,9 @@ namespace FenneFen
                 taskPane.Height = 350;
                 taskPane.Visible = true;
             }
-            catch (Exception eg)
+            catch (Exception ex)
             {
-                InnerLog("Fehler beim Öffnen der Stundenabrechnung: " + eg.Message, FehlerArten.Fehler);
+                InnerLog("Fehler beim Öffnen der Stundenabrechnung: " + ex.Message, FehlerArten.Fehler);
                 Globals.ThisAddIn.SetDefaultCursor("Die Stundenabrechnung konnte nicht geöffnet werden.");
             }
 

@@ -136,8 +136,8 @@ namespace FenneFen
 
             try
             {
-                var fibu = new Ralvitix.LogikCS.RalvitixApi.FirmenKunden(Globals.ThisAddIn.LoginDaten);
-                var apiObject = fibu.GetFirmenKundeStammdatenAsync(firmenId, kundenNummer).Result;
+                var firmenKunden = new Ralvitix.LogikCS.RalvitixApi.FirmenKunden(Globals.ThisAddIn.LoginDaten);
+                var apiObject = firmenKunden.GetFirmenKundeStammdatenAsync(firmenId, kundenNummer).Result;
                 if (apiObject != null && apiObject.FirmenKundenStammdatenWirtschaftsjahre.Count > 0)
                 {
                     foreach (var wj in apiObject.FirmenKundenStammdatenWirtschaftsjahre.OrderByDescending(x => x.Start))
@@ -224,12 +224,12 @@ namespace FenneFen
             cmbBuchungsstapel.Enabled = false;
             var kundendaten = (FirmenKundenApiReturn)lblKunde.Tag;
             KeyValuePair<DateTime, DateTime> wirtschaftsjahr = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
-            List<Buchungsstapel> buchungsstapelheute = new();
+            List<Buchungsstapel> buchungsstapel = new();
 
             try
             {
-                using var defau = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
-                buchungsstapelheute = defau.GetBuchungsStapelListe(int.Parse(kundendaten.KundenNummer), wirtschaftsjahr.Key);
+                using var fibu = new Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);
+                buchungsstapel = fibu.GetBuchungsStapelListe(int.Parse(kundendaten.KundenNummer), wirtschaftsjahr.Key);
             }
             catch (Exception ex)
             {
@@ -238,7 +238,7 @@ namespace FenneFen
                 return;
             }
 
-            if (buchungsstapelheute == null || !buchungsstapelheute.Any())
+            if (buchungsstapel == null || !buchungsstapel.Any())
             {
                 var item = this.Factory.CreateRibbonDropDownItem();
                 item.Label = $"Keine Buchungsstapel vorhanden";
@@ -250,7 +250,7 @@ namespace FenneFen
                 var item = this.Factory.CreateRibbonDropDownItem();
                 item.Label = $"Buchungsstapel wählen";
                 cmbBuchungsstapel.Items.Add(item);
-                buchungsstapelheute.Take(999).ToList().ForEach(b =>
+                buchungsstapel.Take(999).ToList().ForEach(b =>
                 {
                     var item = this.Factory.CreateRibbonDropDownItem();
                     item.Tag = b;

@@ -10,17 +10,17 @@ namespace FenneFen.Forms
 {
     public partial class Importe : UserControl
     {
-        private void ShowAuswertung(object o, EventArgs i)
+        private void ShowAuswertung(object sender, EventArgs e)
         {
             List<CustomTaskPane> paneList = Globals.ThisAddIn.CustomTaskPanes.Where(x => x.Visible && x.Title.StartsWith("Auswertung")).ToList();
 
             if (paneList.Any())
                 paneList.ToList().ForEach(x => Globals.ThisAddIn.CustomTaskPanes.Remove(x));
 
-            CustomTaskPane pan = Globals.ThisAddIn.CustomTaskPanes.Add(new LogView(_importReturn), "Auswertung", Parent);
-            pan.Visible = true;
-            pan.DockPosition = Microsoft.Office.Core.MsoCTPDockPosition.msoCTPDockPositionTop;
-            pan.Height = 200;
+            CustomTaskPane pane = Globals.ThisAddIn.CustomTaskPanes.Add(new LogView(_importReturn), "Auswertung", Parent);
+            pane.Visible = true;
+            pane.DockPosition = Microsoft.Office.Core.MsoCTPDockPosition.msoCTPDockPositionTop;
+            pane.Height = 200;
         }
 
         private class SaveOptions

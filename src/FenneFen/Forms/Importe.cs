@@ -218,7 +218,7 @@ namespace FenneFen.Forms
                 Image = Resources.pfeilNachUnten_64x64,
                 ImageScaling = ToolStripItemImageScaling.SizeToFit
             };
-            speichern.Click += (object o, EventArgs i) =>
+            speichern.Click += (object sender, EventArgs e) =>
             {
                 Properties.Settings.Default.DefaultImporteKonten = Newtonsoft.Json.JsonConvert.SerializeObject(InnerGetControlsWerte());
                 Properties.Settings.Default.Save();
@@ -232,7 +232,7 @@ namespace FenneFen.Forms
                 Image = Resources.pfeilNachOben_64x64,
                 ImageScaling = ToolStripItemImageScaling.SizeToFit
             };
-            laden.Click += (object o, EventArgs i) =>
+            laden.Click += (object sender, EventArgs e) =>
             {
                 if (Properties.Settings.Default.DefaultImporteKonten.Length > 0)
                 {
@@ -250,7 +250,7 @@ namespace FenneFen.Forms
                 Text = "Auswahl zurücksetzen",
                 Image = Resources.radiergummi_64x64
             };
-            zuruecksetzen.Click += (object o, EventArgs i) =>
+            zuruecksetzen.Click += (object sender, EventArgs e) =>
             {
                 grpKontenEinstellungen.Controls.OfType<TextBox>().ToList().ForEach(t => { t.Text = string.Empty; });
                 grpKontenEinstellungen.Controls.OfType<Ralvitix.FormControlsCS.Ralvitix.TextboxMitPflichtStern>().ToList().ForEach(x => { x.SetText(string.Empty); });
@@ -338,11 +338,11 @@ namespace FenneFen.Forms
                 }
                 if (control.GetType() == typeof(RadioButton))
                 {
-                    RadioButton chk = (RadioButton)control;
+                    RadioButton radio = (RadioButton)control;
                     options.Add(new SaveOptions
                     {
                         Name = control.Name,
-                        Wert = chk.Checked.ToString(),
+                        Wert = radio.Checked.ToString(),
                         Typ = control.GetType().Name
                     });
                 }

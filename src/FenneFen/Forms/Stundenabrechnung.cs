@@ -15,7 +15,7 @@ namespace FenneFen.Forms
 
         private Firmen _firma;
         private FirmenKundenApiReturn _kunde;
-        private ToolTip _tt = new ToolTip();
+        private ToolTip _toolTip = new ToolTip();
         private Personal _personalApi;
         private Lohn _lohnApi;
         private Hilfe _hilfeApi;
@@ -41,7 +41,7 @@ namespace FenneFen.Forms
 
         private void Stundenabrechnung_Load(object sender, EventArgs e)
         {
-            _tt.SetToolTip(picLohnartenListeLoeschen, "Liste löschen");
+            _toolTip.SetToolTip(picLohnartenListeLoeschen, "Liste löschen");
 
             InnerFillAlleLohnarten();
             InnerFillVorhandeneListen();
@@ -450,7 +450,7 @@ namespace FenneFen.Forms
 
                 string _beschreibung = string.IsNullOrEmpty(lohnart.Beschreibung) ? "keine" : lohnart.Beschreibung;
 
-                _tt.SetToolTip(pnl,
+                _toolTip.SetToolTip(pnl,
                     $"Name: {lohnart.Name}, " +
                     $"Beschreibung: {_beschreibung}, " +
                     $"Konto: {lohnart.Konto}, " +
@@ -466,7 +466,7 @@ namespace FenneFen.Forms
                     Cursor = Cursors.Hand
                 };
 
-                _tt.SetToolTip(lbl,
+                _toolTip.SetToolTip(lbl,
                     $"Name: {lohnart.Name}, " +
                     $"Beschreibung: {_beschreibung}, " +
                     $"Konto: {lohnart.Konto}, " +
@@ -539,7 +539,7 @@ namespace FenneFen.Forms
 
                         string _beschreibung = string.IsNullOrEmpty(lohnart.Beschreibung) ? "keine" : lohnart.Beschreibung;
 
-                        _tt.SetToolTip(pnl,
+                        _toolTip.SetToolTip(pnl,
                             $"Name: {lohnart.Name}, " +
                             $"Beschreibung: {_beschreibung}, " +
                             $"Konto: {lohnart.Konto}, " +
@@ -555,7 +555,7 @@ namespace FenneFen.Forms
                             Cursor = Cursors.Hand
                         };
 
-                        _tt.SetToolTip(lbl,
+                        _toolTip.SetToolTip(lbl,
                             $"Name: {lohnart.Name}, " +
                             $"Konto: {lohnart.Konto}, " +
                             $"Einheit: {lohnart.LohnartEinheit.Bezeichnung}");
