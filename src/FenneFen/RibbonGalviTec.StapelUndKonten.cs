@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Excel = Microsoft.Office.Interop.Excel;
 using CustomTaskPane = Microsoft.Office.Tools.CustomTaskPane;
 
 namespace FenneFen
@@ -26,7 +25,6 @@ namespace FenneFen
             btnOpenImportDialog.Enabled = false;
             Globals.ThisAddIn.SetWaitCursor("Lade Buchungen aus dem gewählten Buchungsstapel");
             FirmenKundenApiReturn kunde = lblKunde.Tag as FirmenKundenApiReturn;
-            var zeitraum = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
             Buchungsstapel stapel = (Buchungsstapel)cmbBuchungsstapel.SelectedItem.Tag;
 
             if (stapel == null)
@@ -90,13 +88,7 @@ namespace FenneFen
                             continue;
                         if (prop.GetValue(item) != null)
                         {
-                            Excel.Range range =
-                                sheet.Cells
-                                    [
-                                        rows,
-                                        column
-                                    ];
-                            range.Value = "";
+                            sheet.Cells[rows, column].Value = "";
                             sheet.Rows[rows].Cells[column] = prop.GetValue(item).ToString();
                         }
                         column++;
@@ -189,7 +181,7 @@ namespace FenneFen
                 return;
             }
 
-            if (!int.TryParse(txtKontoNummer.Text, out int nr))
+            if (!int.TryParse(txtKontoNummer.Text, out _))
             {
                 btnDateTime.Enabled = false;
                 btnKontenAusgeben.Enabled = false;
@@ -236,7 +228,7 @@ namespace FenneFen
         public void SetStartEndeDatum(DateTime start, DateTime ende)
         {
             lblStartEnde.Visible = true;
-            lblStartEnde.Label = $"{start:dd.MM.yyyy} - {ende:dd.MM.yyyy}"; ;
+            lblStartEnde.Label = $"{start:dd.MM.yyyy} - {ende:dd.MM.yyyy}";
             lblStartEnde.Tag = new KeyValuePair<DateTime, DateTime>(start, ende);
             btnKontenAusgeben.Enabled = true;
 
@@ -255,7 +247,7 @@ namespace FenneFen
             var zeitraum = lblStartEnde.Visible && lblStartEnde.Tag != null
                 ? (KeyValuePair<DateTime, DateTime>)lblStartEnde.Tag
                 : (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
-            int? konto = int.TryParse(txtKontoNummer.Text, out int nr) ? nr : (int?)null;
+            int? konto = int.TryParse(txtKontoNummer.Text, out int nr) ? nr : null;
 
             try
             {

@@ -14,7 +14,7 @@ namespace FenneFen
             Globals.ThisAddIn.SetWaitCursor("Gebe alle Stapelnamen des Wirtschaftsjahres aus...");
             Ralvitix.ModelsCS.GlobalRalvitixApi.FirmenKundenApiReturn kunde = lblKunde.Tag as Ralvitix.ModelsCS.GlobalRalvitixApi.FirmenKundenApiReturn;
             var wirtschaftsjahr = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
-            List<Ralvitix.AddisonToKK.Models.Addison.Buchungsstapel> buchungsstapel = new List<Ralvitix.AddisonToKK.Models.Addison.Buchungsstapel>();
+            List<Ralvitix.AddisonToKK.Models.Addison.Buchungsstapel> buchungsstapel;
             try
             {
                 using Ralvitix.AddisonToKK.Finanzbuchhaltung fibu = new Ralvitix.AddisonToKK.Finanzbuchhaltung(Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwareLogin, Globals.ThisAddIn.Firma.StandardProgramm.StandardSoftwarePasswort);

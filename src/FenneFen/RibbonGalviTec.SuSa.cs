@@ -385,8 +385,7 @@ namespace FenneFen
 
             try
             {
-                if ((from x in (from x in Globals.ThisAddIn.CustomTaskPanes.ToList() where x.Title.StartsWith("Stundenzettel") select x).ToList() select x)
-                    .Count() > 0)
+                if ((from x in Globals.ThisAddIn.CustomTaskPanes.ToList() where x.Title.StartsWith("Stundenzettel") select x).Count() > 0)
                 {
                     taskPane = (from x in Globals.ThisAddIn.CustomTaskPanes.ToList() where x.Title.StartsWith("Stundenzettel") select x).ToList().SingleOrDefault();
                 }

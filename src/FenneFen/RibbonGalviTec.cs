@@ -224,7 +224,7 @@ namespace FenneFen
             cmbBuchungsstapel.Enabled = false;
             var kundendaten = (FirmenKundenApiReturn)lblKunde.Tag;
             KeyValuePair<DateTime, DateTime> wirtschaftsjahr = (KeyValuePair<DateTime, DateTime>)cmbWirtschaftsjahr.SelectedItem.Tag;
-            List<Buchungsstapel> buchungsstapel = new();
+            List<Buchungsstapel> buchungsstapel;
 
             try
             {

@@ -15,7 +15,7 @@ namespace FenneFen.Forms
             List<CustomTaskPane> paneList = Globals.ThisAddIn.CustomTaskPanes.Where(x => x.Visible && x.Title.StartsWith("Auswertung")).ToList();
 
             if (paneList.Any())
-                paneList.ToList().ForEach(x => Globals.ThisAddIn.CustomTaskPanes.Remove(x));
+                paneList.ForEach(x => Globals.ThisAddIn.CustomTaskPanes.Remove(x));
 
             CustomTaskPane pane = Globals.ThisAddIn.CustomTaskPanes.Add(new LogView(_importReturn), "Auswertung", Parent);
             pane.Visible = true;

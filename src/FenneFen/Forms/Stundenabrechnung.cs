@@ -80,8 +80,8 @@ namespace FenneFen.Forms
         {
             Label lbl = (Label)sender;
             MouseEventArgs m = e as MouseEventArgs;
-            Panel pnlAlt = new Panel();
-            Panel pnlNeu = new Panel();
+            Panel pnlAlt;
+            Panel pnlNeu;
 
             if (m.Button == MouseButtons.Left)
             {
